@@ -1,0 +1,75 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class Enemy_Animation : MonoBehaviour
+{
+    public float outH, outV;
+    public Animator anime;
+
+    [SerializeField] bool isFiring;[SerializeField] bool isDead;[SerializeField] bool isJumping;public bool isMoving;
+    public float jumpAnimationLength;
+    Enemy_Movement em; Enemy_Shooting es;    
+
+    // Start is called before the first frame update
+    void Start()
+    {
+        em = GetComponent<Enemy_Movement>();
+        es = GetComponent<Enemy_Shooting>();
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        if (anime == null)
+        {
+            anime = transform.Find("Models").GetComponent<Enemy_Model>().curAnim;
+        }
+
+        isFiring = es.isShooting;
+        if (isMoving)
+        {
+            outV = 1;
+        }
+        else
+        {
+            outV = 0;
+        }
+        if (!isDead)
+        {
+            anime.SetFloat("InputH", outH);
+            anime.SetFloat("InputV", outV);
+            anime.SetBool("isFiring", isFiring);
+        }
+
+        if (outH == 0 && outV == 0 && !isFiring && !isDead && !isJumping)
+        {
+            anime.Play("Idle", -1);
+        }
+    }
+
+    public void PlayJumpAnimation()
+    {
+
+        anime.Play("Jump", -1);
+        isJumping = true;
+        StartCoroutine(StopJump(jumpAnimationLength));
+    }
+
+    public void PlayDeathAnimation()
+    {
+        anime.Play("Death", -1);
+        isDead = true;
+    }
+
+    public void StopBeingDead()
+    {
+        isDead = false;
+    }
+
+    IEnumerator StopJump(float f)
+    {
+        yield return new WaitForSeconds(f);
+        isJumping = false;
+    }
+}

@@ -1,0 +1,23 @@
+namespace GoogleMobileAds.Api
+{
+    /// <summary>
+    /// Demographic info gender.
+    /// </summary>
+    public enum Gender
+    {
+        /// <summary>
+        /// Gender unknown.
+        /// </summary>
+        Unknown,
+
+        /// <summary>
+        /// Gender male.
+        /// </summary>
+        Male,
+
+        /// <summary>
+        /// Gender female.
+        /// </summary>
+        Female
+    }
+}
