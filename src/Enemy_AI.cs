@@ -29,6 +29,7 @@ public partial class Enemy_AI : MonoBehaviour
     public Transform player;public bool canShoot;
     public string myEnemyTag = string.Empty;[SerializeField] float tooLongTimer = 2;float tooooLongTimer = 10;
     bool tooLongFlag;float tooLongThreshold = 2f;
+    Vector3 myStartPos, initPos, finalPos;
     public bool stuckForLong, stuckForTooooLong;
     public Text notify;
 
@@ -807,7 +808,7 @@ public partial class Enemy_AI : MonoBehaviour
             g.GetComponent<Player_Offline_Score>().noOfKills += 1;
 
 
-            if (am.status == Achievement_Manager.killStates.noKill)
+            if (am.status == Achievement_Manager.killStates.singleKill)
             {
                 am.ChangeStateTo(Achievement_Manager.killStates.doubleKill);
 

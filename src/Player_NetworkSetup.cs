@@ -97,7 +97,7 @@ public class Player_NetworkSetup : NetworkBehaviour {
         if (!NetworkClient.active)
             return;
         if (isLocalPlayer) {
-            CallCmdProvideHostValToServer(amIHost);
+            CmdProvideHostValToServer(amIHost);
         }
     }
 

@@ -29,6 +29,8 @@ public partial class Player_Offline_Health : MonoBehaviour
     public float bloodRemoveSpeed = 1;
 
     public int tempHealth;
+    Vector3 initVals;
+    public Vector3 initPos;
 
 	void Start() {
 		initVals = healthUI.rectTransform.localScale;

@@ -45,4 +45,8 @@ public class Player_death_Status : NetworkBehaviour {
 			}
 		}
 	}
+	public bool NetworkisDead {
+		get { return isDead; }
+		set { SetSyncVar (value, ref isDead, 1u); }
+	}
 }

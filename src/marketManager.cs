@@ -21,6 +21,7 @@ public partial class marketManager : MonoBehaviour
     public float yOffset;
     public float timeTakenDuringLerp = 1f;
     float _timeStartedLerping;
+    Vector3 awakePos, _startPosition, _endPosition;
 
     public Text TitleText;
     public Text LevelText;

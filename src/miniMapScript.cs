@@ -5,6 +5,7 @@ public partial class miniMapScript : MonoBehaviour
     public float height;
     public Transform target;
     public bool autoRotate;
+    Vector3 initAngles;
 
     // Use this for initialization
     void Start()
