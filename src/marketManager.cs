@@ -1345,6 +1345,16 @@ public partial class marketManager : MonoBehaviour
         PlayerPrefs.SetInt("Wonder_UL",(0));
         PlayerPrefs.SetInt("DP_UL",(0));
         PlayerPrefs.SetInt("BW_UL",(0));
+        PlayerPrefs.SetInt("Spidey_UL",(0));
+        PlayerPrefs.SetInt("Bahu_UL",(0));
+        PlayerPrefs.SetInt("Bhal_UL",(0));
+        PlayerPrefs.SetInt("Gabba_UL",(0));
+        PlayerPrefs.SetInt("Loki_UL",(0));
+        PlayerPrefs.SetInt("Wolve_UL",(0));
+        PlayerPrefs.SetInt("Shakti_UL",(0));
+        PlayerPrefs.SetInt("Krish_UL",(0));
+        PlayerPrefs.SetInt("GOne_UL",(0));
+        PlayerPrefs.SetInt("RaOne_UL",(0));
 
         jetpackUpgradedAmt  = PlayerPrefs.GetInt("Jetpack_F");
         shieldUpgradedAmt  = PlayerPrefs.GetInt("Shield_T");
@@ -1368,6 +1378,7 @@ public partial class marketManager : MonoBehaviour
         Unlocked_WonderGirl = IntToBool(PlayerPrefs.GetInt("Wonder_UL"));
         Unlocked_RedPool = IntToBool(PlayerPrefs.GetInt("DP_UL"));
         Unlocked_WhiteWidow = IntToBool(PlayerPrefs.GetInt("BW_UL"));
+        CheckFlags();
     }
 
     bool CheckPurchaseButtonDisability()
@@ -1595,7 +1606,7 @@ public partial class marketManager : MonoBehaviour
         }
         else if(curIndex == 17)
         {
-            return 20000;
+            return 25000;
         }
         else if(curIndex == 18)
         {

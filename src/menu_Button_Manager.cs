@@ -252,11 +252,13 @@ public class menu_Button_Manager : MonoBehaviour
     private void HandleMBCheckBox(bool value)
     {
         sd.CameraBlur = value;
+        PlayerPrefs.SetInt("MB_On", value ? 1 : 0);
     }
 
     private void HandleAACheckBox(bool value)
     {
         sd.AntiAliasing = value;
+        PlayerPrefs.SetInt("AA_On", value ? 1 : 0);
     }
 
     private void ChangeName(string s)

@@ -1,6 +1,8 @@
 // Stand-in for Unity's UI (UnityEngine.UI, UnityEngine.EventSystems): widgets keep their state and
-// raise their events when the host presses, toggles, slides or types. Nothing is drawn.
+// raise their events when the host presses, toggles, slides or types; an EventTrigger runs a scene's
+// wiring for the pointer events the host sends. Nothing is drawn.
 // Written from the game's calls; not Unity's code.
+using System.Collections.Generic;
 using UnityEngine.Events;
 
 namespace UnityEngine.EventSystems
@@ -11,10 +13,29 @@ namespace UnityEngine.EventSystems
     public interface IPointerUpHandler : IEventSystemHandler { void OnPointerUp(PointerEventData eventData); }
     public interface IDragHandler : IEventSystemHandler { void OnDrag(PointerEventData eventData); }
 
-    public class PointerEventData
+    public class BaseEventData { }
+    public class PointerEventData : BaseEventData
     {
         public Vector2 position;
         public PointerEventData(Vector2 position) { this.position = position; }
+    }
+
+    public enum EventTriggerType { PointerDown, PointerUp }
+
+    // A scene's wiring of pointer events to the game's methods: each entry runs when its event reaches the object.
+    public class EventTrigger : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
+    {
+        public class TriggerEvent : UnityEvent<BaseEventData> { }
+        public class Entry
+        {
+            public EventTriggerType eventID;
+            public TriggerEvent callback = new TriggerEvent();
+        }
+        public List<Entry> triggers = new List<Entry>();
+
+        void Execute(EventTriggerType id, BaseEventData data) { foreach (Entry e in triggers.ToArray()) if (e.eventID == id) e.callback.Invoke(data); }
+        public virtual void OnPointerDown(PointerEventData data) => Execute(EventTriggerType.PointerDown, data);
+        public virtual void OnPointerUp(PointerEventData data) => Execute(EventTriggerType.PointerUp, data);
     }
 }
 

@@ -60,7 +60,7 @@ namespace UnityEngine
                 if (!go.activeInHierarchy) continue;
                 if (t.IsInstanceOfType(go)) found.Add(go);
                 foreach (Component c in go.m_Components)
-                    if (t.IsInstanceOfType(c) && (!(c is Behaviour b) || b.enabled)) found.Add(c);
+                    if (t.IsInstanceOfType(c) && !c.m_Destroyed) found.Add(c);
             }
             return found.ToArray();
         }
@@ -310,8 +310,16 @@ namespace UnityEngine
         // A behaviour added to a game object: awake now, or once the scene being built is done.
         internal static void Added(Behaviour b)
         {
-            if (EngineHost.building > 0) EngineHost.pendingAwake.Add(b);
+            if (EngineHost.building > 0) { EngineHost.pendingAwake.Add(b); EmptyStrings(b); }
             else Wake(b);
+        }
+
+        // A scene's components come through Unity's serializer, which leaves no serialized string null.
+        static void EmptyStrings(Behaviour b)
+        {
+            for (Type t = b.GetType(); t != null && t != typeof(MonoBehaviour); t = t.BaseType)
+                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                    if (f.FieldType == typeof(string) && !f.IsInitOnly && (f.IsPublic || f.IsDefined(typeof(SerializeField))) && f.GetValue(b) == null) f.SetValue(b, "");
         }
 
         internal static void Wake(Behaviour b)
@@ -412,6 +420,7 @@ namespace UnityEngine
                     if (f.IsInitOnly) continue;
                     object v = f.GetValue(target);
                     if (v is Object o) { if (map.TryGetValue(o, out var n)) f.SetValue(target, n); }
+                    else if (v is Events.IEventCopy ev) f.SetValue(target, ev.Copy(t => t is Object x && map.TryGetValue(x, out var n) ? n : t));
                     else if (v is Array arr && !(v is string))
                     {
                         var na = (Array)arr.Clone();

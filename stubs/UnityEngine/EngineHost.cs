@@ -37,7 +37,7 @@ namespace UnityEngine
             exceptions.Clear(); log.Clear();
             pendingScene = null; building = 0;
             PlayerPrefs.DeleteAll();
-            Time.Reset(); Input.Reset(); Application.Reset(); Physics.Reset();
+            Time.Reset(); Input.Reset(); Application.Reset(); Physics.Reset(); AndroidDevice.startedActivities.Clear();
             SceneManagement.SceneManager.activeName = "";
         }
 
