@@ -17,7 +17,11 @@ public static partial class Scenes
         hud.ipAddress = Add<UnityEngine.UI.InputField>("IP_Address");
         Button("Host", hud.StartupHost);
         Button("Join", hud.JoinGame);
+        NetworkHook(nm);
     }
+
+    /// <summary>The online part (issues 9-10, Scenes.Online.cs) sets where Network_Manager goes online and the player it spawns.</summary>
+    static partial void NetworkHook(GameObject networkManager);
 
     [Scene("Offline_Sel")]
     public static void Offline_Sel()

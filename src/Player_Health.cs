@@ -70,7 +70,8 @@ public class Player_Health : NetworkBehaviour {
 			canDie = false;
 			pd.PlayDeathAnimation ();
 			pd.DisablePlayer ();
-			GetComponent<Player_ScoreBoard> ().playerDeaths++;
+			//The scoreboard halves the deaths it shows and scores: a death counts two
+			GetComponent<Player_ScoreBoard> ().playerDeaths += 2;
 		}
 	}
 

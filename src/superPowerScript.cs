@@ -19,6 +19,7 @@ public class superPowerScript : MonoBehaviour
 
         if (other.GetComponent<Player_Death>() != null)
         {
+            other.GetComponent<Player_Health>().lastShooter = player;
             other.GetComponent<Player_Death>().SuperDeath();
         }
         else if (other.tag == EnemyTagOfThrower())

@@ -62,7 +62,14 @@ public class TutorialTests
     [Fact]
     public void TutorialRunsFromTheHealthBarToTheMenu()
     {
-        tutorial_manager tm = OpenTut();
+        // A new user presses Offline in the menu: the tutorial comes first.
+        Scenes.Boot();
+        CrossPlatformInputManager.ClearAxes();
+        Scenes.Load("Start_Main");
+        Press("Main Menu Canvas/Menu UI/Offline");
+        Assert.Equal("Tut", SceneManager.GetActiveScene().name);
+        EngineHost.Step();
+        tutorial_manager tm = Object.FindObjectOfType<tutorial_manager>();
         Transform player = GameObject.Find("Player_Offline").transform;
         Assert.False(tm.healthBar.activeSelf);
         Assert.False(tm.dialogueWindow.activeSelf);
@@ -128,7 +135,6 @@ public class TutorialTests
         Assert.Equal(1, PlayerPrefs.GetInt("First_Time"));
         Assert.Empty(EngineHost.exceptions);
 
-        System.IO.File.WriteAllLines("/tmp/tutlog.txt", EngineHost.log);
         Press("Canvas/BTM");
         Assert.Equal("Start_Main", SceneManager.GetActiveScene().name);
     }

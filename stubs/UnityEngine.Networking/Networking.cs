@@ -71,10 +71,16 @@ namespace UnityEngine.Networking
         public bool isNetworkActive { get; private set; }
         readonly List<GameObject> players = new List<GameObject>();
 
-        void Awake() { singleton = this; DontDestroyOnLoad(gameObject); }
+        // One manager is kept across loads; a scene's second copy goes.
+        void Awake()
+        {
+            if (singleton != null && singleton != this) { Destroy(gameObject); return; }
+            singleton = this;
+            DontDestroyOnLoad(gameObject);
+        }
 
         public void StartHost() { NetworkServer.active = true; Begin(); }
-        public void StartClient() { Begin(); }
+        public void StartClient() { NetworkServer.active = false; Begin(); }
         public void StopHost() => Stop();
         public void StopClient() => Stop();
 

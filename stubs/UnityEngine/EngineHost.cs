@@ -33,6 +33,7 @@ namespace UnityEngine
         /// <summary>Forget everything: a fresh engine with empty PlayerPrefs.</summary>
         public static void Reset()
         {
+            foreach (GameObject go in objects) { go.m_Destroyed = true; foreach (Component c in go.m_Components) c.m_Destroyed = true; }
             objects.Clear(); destroyQueue.Clear(); pendingAwake.Clear(); scenes.Clear();
             exceptions.Clear(); log.Clear();
             pendingScene = null; building = 0;

@@ -1,0 +1,228 @@
+// Jobs 9 and 10: the online lobby and match through Start_Main, Selection and Online_Scene as the
+// example builds them. This process is the host (or a joining client); the other player is spawned
+// as the stand-in spawns a remote connection's, and what its own client would send is sent by
+// calling that command on its copy.
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.Networking;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using UnityStandardAssets.CrossPlatformInput;
+using UnityStandardAssets.ImageEffects;
+using Xunit;
+
+public class OnlineTests
+{
+    static void Press(string button) => GameObject.Find(button).GetComponent<Button>().Press();
+    static GameObject Me => GameObject.FindGameObjectWithTag("Player");
+    static LobbyManager Lobby => Object.FindObjectOfType<LobbyManager>();
+    static Online_Game_Mod Mode => Object.FindObjectOfType<Online_Game_Mod>();
+    static string[] Notes => Object.FindObjectOfType<World_Notifications>().NotificationTexts.Select(t => t.text).ToArray();
+
+    // A command the remote player's own client sends; its process is not here, so it runs on its copy.
+    static void Cmd(Component c, string method, params object[] args) =>
+        c.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(c, args);
+
+    // Start_Main (name Alice), MultiPlayer, Selection: the second character is chosen, then Host or Join.
+    static void GoOnline(string button = "Host", bool edges = false)
+    {
+        Scenes.Boot();
+        PlayerPrefs.SetInt("First_Time", 1);
+        PlayerPrefs.SetString("Player_Name", "Alice");
+        Scenes.Load("Start_Main");
+        Object.FindObjectOfType<menu_Button_Manager>().edgeToggle.isOn = edges;
+        Press("MultiPlayer");
+        EngineHost.Seconds(3.1f);
+        EngineHost.Step();
+        Press("Next");
+        EngineHost.Step();
+        Press("Select");
+        Press(button);
+    }
+
+    // Bob joins; his client sends his name.
+    static GameObject Join()
+    {
+        GameObject bob = NetworkManager.singleton.AddRemotePlayer();
+        Cmd(bob.GetComponent<SyncData>(), "CmdProvideNameToServer", "Bob");
+        EngineHost.Step();
+        return bob;
+    }
+
+    // Both press Ready (Bob on his side) and the countdown runs out.
+    static void Begin(GameObject bob)
+    {
+        if (bob != null) bob.GetComponent<Player_NetworkSetup>().isReadyToPlay = true;
+        Press("Ready");
+        EngineHost.Seconds(4.5f);
+    }
+
+    static bool AtPoint(GameObject p, string tag) => GameObject.FindGameObjectsWithTag(tag).Any(s => s.transform.position == p.transform.position);
+
+    static void Drag(string stick, float x, float y)
+    {
+        Joystick j = GameObject.Find(stick).GetComponent<Joystick>();
+        Vector3 start = j.transform.position;
+        j.OnDrag(new PointerEventData(new Vector2(start.x + x, start.y + y)));
+    }
+
+    [Fact]
+    public void Lobby_HostPicksTheArena_AllReady_TheCountdownBeginsTheGame()
+    {
+        GoOnline("Host", edges: true);
+        Assert.True(Object.FindObjectOfType<Database>().AmIHost);
+        EngineHost.Step();
+        GameObject bob = Join();
+        LobbyManager lm = Lobby;
+        Assert.Equal("Number Of Players : 2", lm.playerCounter.text);
+        Assert.Equal(Me, lm.Host);
+        Assert.Equal("Arena Selected : Factory", lm.arenaLabel.text);
+
+        Press("Next_Arena");
+        Press("Select_Arena");
+        EngineHost.Step();
+        Assert.Equal("Arena Selected : Desert", lm.arenaLabel.text);
+        Assert.Equal(1, Me.GetComponent<Player_ShowModel>().myLevelIndex);
+        Assert.False(lm.firstScreen.activeSelf);
+
+        Press("Ready");
+        EngineHost.Seconds(0.5f);
+        Assert.Equal(1, lm.numberReady);
+        Assert.False(lm.ReadyBtn.interactable);
+        Assert.False(lm.countDown.gameObject.activeSelf);
+
+        bob.GetComponent<Player_NetworkSetup>().isReadyToPlay = true;
+        EngineHost.Seconds(0.5f);
+        Assert.Equal(2, lm.numberReady);
+        Assert.Equal("3", lm.countDown.text);
+        EngineHost.Seconds(2.1f);
+        Assert.Equal("1", lm.countDown.text);
+        Assert.False(Me.GetComponent<Player_Movement>().enabled);
+        EngineHost.Seconds(1.5f);
+
+        GameObject me = Me;
+        Assert.True(me.GetComponent<Player_Movement>().enabled && me.GetComponent<Player_Shooting>().enabled && me.GetComponent<Player_Health>().enabled);
+        Camera cam = me.GetComponent<Player_NetworkSetup>().FPSCamera;
+        Assert.Equal(cam, Camera.main);
+        Assert.True(cam.GetComponent<EdgeDetection>().enabled);
+        Assert.False(cam.GetComponent<MotionBlur>().enabled || cam.GetComponent<Antialiasing>().enabled);
+        Assert.True(GameObject.Find("MapCamera").GetComponent<miniMapScript>().enabled);
+        Assert.True(GameObject.Find("Game_UI").activeSelf && me.GetComponent<Player_NetworkSetup>().myUI.activeSelf);
+        Assert.Null(GameObject.Find("Factory"));
+        Assert.NotNull(GameObject.Find("Desert"));
+        Assert.True(AtPoint(me, "Spawn_Points"));
+        Assert.True(Mode.startTimer);
+        Assert.False(lm.enabled);
+        Assert.Equal("Alice", me.name);
+        Assert.Empty(EngineHost.exceptions);
+    }
+
+    [Fact]
+    public void Lobby_AClientTakesTheHostsChoice()
+    {
+        GoOnline("Join");
+        Assert.False(Object.FindObjectOfType<Database>().AmIHost);
+        Assert.False(NetworkServer.active);
+        GameObject host = NetworkManager.singleton.AddRemotePlayer();
+        host.GetComponent<Player_NetworkSetup>().NetworkamIHost = true;
+        host.GetComponent<Player_ShowModel>().NetworkmyLevelIndex = 1;
+        EngineHost.Frames(2);
+        LobbyManager lm = Lobby;
+        Assert.Equal(host, lm.Host);
+        Assert.Equal(1, Object.FindObjectOfType<Database>().myLevelIndex);
+        Assert.Equal("Arena Selected : Desert", lm.arenaLabel.text);
+        Assert.False(lm.DM_Button.activeSelf || lm.LTC_Button.activeSelf);
+        Assert.True(lm.secondScreen.activeSelf);
+        Assert.Empty(EngineHost.exceptions);
+    }
+
+    [Fact]
+    public void LobbyManager_SerialisesNumberReadyWhenDirtyOrWhole()
+    {
+        Scenes.Boot();
+        LobbyManager a = new GameObject("A").AddComponent<LobbyManager>(), b = new GameObject("B").AddComponent<LobbyManager>();
+        var w = new NetworkWriter();
+        Assert.False(a.OnSerialize(w, false));
+        b.OnDeserialize(new NetworkReader(w), false);
+        Assert.Equal(0, b.numberReady);
+
+        a.NetworknumberReady = 300;
+        w = new NetworkWriter();
+        Assert.True(a.OnSerialize(w, false));
+        b.OnDeserialize(new NetworkReader(w), false);
+        Assert.Equal(300, b.numberReady);
+
+        a.NetworknumberReady = 7;
+        a.ClearAllDirtyBits();
+        w = new NetworkWriter();
+        Assert.True(a.OnSerialize(w, true));
+        b.OnDeserialize(new NetworkReader(w), true);
+        Assert.Equal(7, b.numberReady);
+    }
+
+    [Fact]
+    public void Match_MoveShootDieRespawn_ScoreboardPauseAndExit()
+    {
+        GoOnline();
+        EngineHost.Step();
+        GameObject bob = Join();
+        Begin(bob);
+        GameObject me = Me;
+
+        Vector3 from = me.transform.position, forward = me.transform.forward;
+        Drag("Move_Joystick", 0, 1000);
+        Drag("Look_Joystick", 1000, 0);
+        EngineHost.Seconds(0.5f);
+        Assert.True(Vector3.Dot(me.transform.position - from, forward) > 2);
+        Assert.True(me.transform.eulerAngles.y > 40);
+        GameObject.Find("Move_Joystick").GetComponent<Joystick>().OnPointerUp(null);
+        GameObject.Find("Look_Joystick").GetComponent<Joystick>().OnPointerUp(null);
+
+        bob.transform.position = me.transform.position + me.transform.forward * 6;
+        Input.Press(KeyCode.F);
+        EngineHost.Seconds(3);
+        Input.Release(KeyCode.F);
+        EngineHost.Step();
+        Assert.Equal(0, bob.GetComponent<Player_Health>().currentHealth);
+        Assert.Contains("Bob killed by Alice", Notes);
+
+        Cmd(bob.GetComponent<Player_Shooting>(), "CmdPlayerShot", me, 100);
+        Cmd(bob.GetComponent<SyncData>(), "CmdProvideKADToServer", 1, 2);
+        EngineHost.Frames(3);
+        Assert.Contains("Alice killed by Bob", Notes);
+        Assert.True(me.GetComponent<Player_Health>().isDead);
+        Assert.True(GameObject.Find("Respawn").activeSelf);
+        Assert.Null(GameObject.Find("HUD"));
+        Assert.False(me.GetComponent<Player_Death>().Gun.activeSelf);
+
+        Input.Press(KeyCode.Tab);
+        EngineHost.Step();
+        Input.Release(KeyCode.Tab);
+        TextArrays ta = me.GetComponent<Player_ScoreBoard>().ta;
+        Assert.True(ta.Scoreboard.activeSelf);
+        string Row(int i) => string.Join(" ", new[] { ta.playerNamesTexts, ta.playerKillsTexts, ta.playerDeathsTexts, ta.playerScoresTexts }.Select(c => c[i].text));
+        Assert.Equal("Alice 1 1 2", Row(0));
+        Assert.Equal("Bob 1 1 2", Row(1));
+        Assert.Equal("N/A - - -", Row(2));
+
+        Press("Respawn");
+        EngineHost.Step();
+        Assert.Equal(100, me.GetComponent<Player_Health>().currentHealth);
+        Assert.False(me.GetComponent<Player_Health>().isDead);
+        Assert.True(AtPoint(me, "Spawn_Points"));
+        Assert.True(GameObject.Find("HUD").activeSelf && me.GetComponent<Player_Death>().Gun.activeSelf);
+
+        Press("Hide_Scores");
+        Press("Pause");
+        EngineHost.Step();
+        Assert.True(GameObject.Find("Pause_Panel").activeSelf && ta.Scoreboard.activeSelf);
+        Assert.True(me.GetComponent<Player_NetworkSetup>().FPSCamera.GetComponent<Blur>().enabled);
+        Press("Exit");
+        Assert.Equal("Start_Main", SceneManager.GetActiveScene().name);
+        Assert.Empty(Object.FindObjectsOfType<Player_NetworkSetup>());
+        Assert.False(NetworkServer.active);
+        Assert.Empty(EngineHost.exceptions);
+    }
+}
