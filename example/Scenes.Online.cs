@@ -216,7 +216,7 @@ public static partial class Scenes
         ps.superPowerPos = Go("Super_Power_Pos", t).transform;
         ps.superPowerPos.localPosition = new Vector3(0, 0.5f, 1);
         ps.DoCollisionsWith = 1;
-        ph.Shield = Go("Shield", t, typeof(MeshRenderer));
+        ph.Shield = Go("Shield_Bubble", t, typeof(MeshRenderer));
         pa.JetPackObjectL = Go("JetPack_L", t);
         pa.JetPackObjectR = Go("JetPack_R", t);
         pm.jetpackEML = Go("Flame", pa.JetPackObjectL.transform, typeof(ParticleSystem)).GetComponent<ParticleSystem>();

@@ -178,7 +178,7 @@ public class LobbyManager : NetworkBehaviour {
         NetworkManager nm= GameObject.Find("Network_Manager").GetComponent<NetworkManager>();
         nm.StopHost();
 
-        SceneManager.LoadScene("Main Menu");
+        SceneManager.LoadScene("Start_Main");
     }
 
     void Recount()

@@ -39,7 +39,9 @@ public class OnlineTests
         Press("Next");
         EngineHost.Step();
         Press("Select");
+        GameObject.Find("IP_Address").GetComponent<InputField>().Type("192.168.1.20");
         Press(button);
+        if (button == "Host") EngineHost.Step();
     }
 
     // Bob joins; his client sends his name.
@@ -51,9 +53,12 @@ public class OnlineTests
         return bob;
     }
 
-    // Both press Ready (Bob on his side) and the countdown runs out.
+    // The arena is taken as shown (unless a mode already took it), both press Ready (Bob on his side)
+    // and the countdown runs out.
     static void Begin(GameObject bob)
     {
+        if (Lobby.firstScreen.activeSelf) Press("Select_Arena");
+        EngineHost.Step();
         if (bob != null) bob.GetComponent<Player_NetworkSetup>().isReadyToPlay = true;
         Press("Ready");
         EngineHost.Seconds(4.5f);
@@ -73,11 +78,10 @@ public class OnlineTests
     {
         GoOnline("Host", edges: true);
         Assert.True(Object.FindObjectOfType<Database>().AmIHost);
-        EngineHost.Step();
         GameObject bob = Join();
         LobbyManager lm = Lobby;
         Assert.Equal("Number Of Players : 2", lm.playerCounter.text);
-        Assert.Equal(Me, lm.Host);
+        Assert.Equal(Me, Mode.Host);
         Assert.Equal("Arena Selected : Factory", lm.arenaLabel.text);
 
         Press("Next_Arena");
@@ -100,7 +104,7 @@ public class OnlineTests
         EngineHost.Seconds(2.1f);
         Assert.Equal("1", lm.countDown.text);
         Assert.False(Me.GetComponent<Player_Movement>().enabled);
-        EngineHost.Seconds(1.5f);
+        EngineHost.Seconds(2);
 
         GameObject me = Me;
         Assert.True(me.GetComponent<Player_Movement>().enabled && me.GetComponent<Player_Shooting>().enabled && me.GetComponent<Player_Health>().enabled);
@@ -116,6 +120,8 @@ public class OnlineTests
         Assert.True(Mode.startTimer);
         Assert.False(lm.enabled);
         Assert.Equal("Alice", me.name);
+        Assert.Equal(1, me.transform.Find("Models").GetComponent<currentModel>().curIndex);
+        Assert.Equal(1, me.GetComponent<Player_ShowModel>().myModelIndex);
         Assert.Empty(EngineHost.exceptions);
     }
 
@@ -125,6 +131,7 @@ public class OnlineTests
         GoOnline("Join");
         Assert.False(Object.FindObjectOfType<Database>().AmIHost);
         Assert.False(NetworkServer.active);
+        Assert.Equal("192.168.1.20", NetworkManager.singleton.networkAddress);
         GameObject host = NetworkManager.singleton.AddRemotePlayer();
         host.GetComponent<Player_NetworkSetup>().NetworkamIHost = true;
         host.GetComponent<Player_ShowModel>().NetworkmyLevelIndex = 1;
@@ -166,7 +173,6 @@ public class OnlineTests
     public void Match_MoveShootDieRespawn_ScoreboardPauseAndExit()
     {
         GoOnline();
-        EngineHost.Step();
         GameObject bob = Join();
         Begin(bob);
         GameObject me = Me;
@@ -200,6 +206,7 @@ public class OnlineTests
         Input.Press(KeyCode.Tab);
         EngineHost.Step();
         Input.Release(KeyCode.Tab);
+        EngineHost.Step();
         TextArrays ta = me.GetComponent<Player_ScoreBoard>().ta;
         Assert.True(ta.Scoreboard.activeSelf);
         string Row(int i) => string.Join(" ", new[] { ta.playerNamesTexts, ta.playerKillsTexts, ta.playerDeathsTexts, ta.playerScoresTexts }.Select(c => c[i].text));
@@ -223,6 +230,115 @@ public class OnlineTests
         Assert.Equal("Start_Main", SceneManager.GetActiveScene().name);
         Assert.Empty(Object.FindObjectsOfType<Player_NetworkSetup>());
         Assert.False(NetworkServer.active);
+        Assert.Empty(EngineHost.exceptions);
+    }
+
+    [Fact]
+    public void Chat_SpawnsTheMessageAndTellsEveryone_TheWindowCoolsDown_ThenDisconnect()
+    {
+        GoOnline();
+        Begin(null);
+        Press("Chat");
+        GameObject window = Me.GetComponent<Player_Chat>().chatWindow;
+        Assert.True(window.activeSelf);
+        Press("Say_Yay");
+        EngineHost.Step();
+        Assert.False(window.activeSelf);
+        Assert.Equal(Me.transform.position, GameObject.Find("Yay(Clone)").transform.position);
+        Assert.Contains("Alice SAID !", Notes);
+        Press("Chat");
+        Assert.False(window.activeSelf);
+        EngineHost.Seconds(2.1f);
+        Press("Chat");
+        Assert.True(window.activeSelf);
+        EngineHost.Seconds(2);
+        Assert.Null(GameObject.Find("Yay(Clone)"));
+        Assert.DoesNotContain("Alice SAID !", Notes);
+
+        Press("Pause");
+        Press("Disconnect");
+        Assert.Equal("Start_Main", SceneManager.GetActiveScene().name);
+        Assert.Empty(Object.FindObjectsOfType<Player_NetworkSetup>());
+        Assert.Empty(EngineHost.exceptions);
+    }
+
+    [Theory]
+    [InlineData("Heroes", "Spawn_Points", "Spawn_Points_Villain")]
+    [InlineData("Villains", "Spawn_Points_Villain", "Spawn_Points")]
+    public void TeamDeathMatch_PlayersSpawnAtTheirTeamsPoints(string team, string mine, string theirs)
+    {
+        GoOnline();
+        Press("TeamDeathMatch");
+        Press("Select_Arena");
+        EngineHost.Step();
+        Press(team);
+        Begin(null);
+        Assert.True(Me.GetComponent<Player_Team>().isTeamMatch);
+        Assert.True(AtPoint(Me, mine));
+        Assert.False(AtPoint(Me, theirs));
+        Assert.True(Mode.teamUI.activeSelf);
+        Assert.Empty(EngineHost.exceptions);
+    }
+
+    [Fact]
+    public void LootTheBank_AVillainCarriesTheStash_ItResetsOnHisDeath_AtZeroTheHeroesScore()
+    {
+        GoOnline();
+        GameObject bob = Join();
+        Press("LootTheBank");
+        EngineHost.Step();
+        Assert.True(Object.FindObjectOfType<Database>().choseLTC);
+        Assert.True(Lobby.secondScreen.activeSelf);
+        Press("Villains");
+        Begin(bob);
+        GameObject me = Me;
+        Assert.True(AtPoint(me, "Spawn_Points_Villain"));
+        Online_Game_Mod ogm = Mode;
+        Assert.InRange(ogm.gameTimer.curAmt, 59, 59.99f);
+
+        bank_Stash stash = ogm.stashObject;
+        me.transform.position = stash.transform.position;
+        EngineHost.Step();
+        Assert.True(me.GetComponent<Player_Team>().haveStash);
+        Assert.False(stash.gameObject.activeSelf);
+        Cmd(bob.GetComponent<Player_Shooting>(), "CmdPlayerShot", me, 100);
+        EngineHost.Step();
+        Assert.False(me.GetComponent<Player_Team>().haveStash);
+        Assert.True(stash.gameObject.activeSelf);
+        Press("Respawn");
+
+        ogm.gameTimer.curAmt = 0.1f;   // the round's last moment
+        EngineHost.Seconds(0.2f);
+        Assert.Equal(1, ogm.heroScore);
+        Assert.Equal("1", ogm.heroScoreText.text);
+        Assert.Contains("Heroes Score!", Notes);
+        Assert.InRange(ogm.gameTimer.curAmt, 59, 60);
+        Assert.True(AtPoint(me, "Spawn_Points_Villain"));
+        Assert.Empty(EngineHost.exceptions);
+    }
+
+    [Fact]
+    public void Damage_AShieldBlocksShots_ASuperPowerKillsAndNamesItsThrower()
+    {
+        GoOnline();
+        GameObject bob = Join();
+        Begin(bob);
+        GameObject me = Me;
+        me.transform.position = GameObject.Find("Shield").transform.position;
+        EngineHost.Frames(2);
+        Assert.Equal("Shield", me.GetComponent<Player_notifications>().notificationText.text);
+        Assert.False(me.GetComponent<Player_Health>().canTakeDamage);
+        Cmd(bob.GetComponent<Player_Shooting>(), "CmdPlayerShot", me, 30);
+        Assert.Equal(100, me.GetComponent<Player_Health>().currentHealth);
+
+        bob.transform.position = me.transform.position + me.transform.forward * 6;
+        EngineHost.Step();
+        Press("Super_Power");
+        EngineHost.Seconds(0.5f);
+        Assert.Equal(me.GetComponent<Player_Shooting>().maxPowerUps - 1, me.GetComponent<Player_Shooting>().curPowerUps);
+        Assert.Equal(0, bob.GetComponent<Player_Health>().currentHealth);
+        Assert.Contains("Bob killed by Alice", Notes);
+        Assert.Equal(1, me.GetComponent<Player_ScoreBoard>().playerKills);
         Assert.Empty(EngineHost.exceptions);
     }
 }

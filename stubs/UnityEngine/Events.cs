@@ -18,7 +18,9 @@ namespace UnityEngine.Events
         public void AddListener(UnityAction a) => listeners.Add(a);
         public void RemoveListener(UnityAction a) => listeners.Remove(a);
         public void RemoveAllListeners() => listeners.Clear();
-        public void Invoke() { foreach (var a in listeners.ToArray()) a(); }
+        // A listener on a destroyed object is skipped, as Unity skips a call whose target is gone.
+        internal static bool Live(object target) => !(target is UnityEngine.Object o) || o;
+        public void Invoke() { foreach (var a in listeners.ToArray()) if (Live(a.Target)) a(); }
         object IEventCopy.Copy(Func<object, object> map)
         {
             var e = (UnityEvent)Activator.CreateInstance(GetType(), true);
@@ -33,7 +35,7 @@ namespace UnityEngine.Events
         public void AddListener(UnityAction<T0> a) => listeners.Add(a);
         public void RemoveListener(UnityAction<T0> a) => listeners.Remove(a);
         public void RemoveAllListeners() => listeners.Clear();
-        public void Invoke(T0 v) { foreach (var a in listeners.ToArray()) a(v); }
+        public void Invoke(T0 v) { foreach (var a in listeners.ToArray()) if (UnityEvent.Live(a.Target)) a(v); }
         object IEventCopy.Copy(Func<object, object> map)
         {
             var e = (UnityEvent<T0>)Activator.CreateInstance(GetType(), true);
