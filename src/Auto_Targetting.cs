@@ -115,6 +115,7 @@ public class Auto_Targetting : MonoBehaviour {
         if(allTargets.Count > 0 && !isLocked) {
             closestTarget = allTargets[0].targetTransform.name;
         }
+        if(allTargets.Count == 0) closestTarget = string.Empty;
     }
 
     //Lock On and Locked On UI

@@ -38,6 +38,8 @@ public partial class Enemy_AI : MonoBehaviour
 
     public GameObject objectnearFoot, objectNearHead;
 
+    void Start() { DetectValuesBasedOnDifficulty(); }
+
     void OnEnable()
     {
         myMood = typeOfMoods.idle;

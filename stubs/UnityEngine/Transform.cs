@@ -101,7 +101,7 @@ namespace UnityEngine
             position = point + q * (position - point);
             rotation = q * rotation;
         }
-        public void LookAt(Transform target) => LookAt(target.position);
+        public void LookAt(Transform target) { if (target) LookAt(target.position); }   // no target: nothing to turn to
         public void LookAt(Vector3 target) { if (target != position) rotation = Quaternion.LookRotation(target - position); }
     }
 
