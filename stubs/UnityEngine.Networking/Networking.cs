@@ -12,7 +12,7 @@ using UnityEngine.SceneManagement;
 
 namespace UnityEngine.Networking
 {
-    [AttributeUsage(AttributeTargets.Field)] public class SyncVarAttribute : Attribute { public string hook; }
+    [AttributeUsage(AttributeTargets.Field)] public class SyncVarAttribute : Attribute { }
     [AttributeUsage(AttributeTargets.Method)] public class CommandAttribute : Attribute { }
     [AttributeUsage(AttributeTargets.Method)] public class ClientRpcAttribute : Attribute { }
     [AttributeUsage(AttributeTargets.Method)] public class ClientCallbackAttribute : Attribute { }
@@ -29,8 +29,6 @@ namespace UnityEngine.Networking
         NetworkIdentity identity => GetComponent<NetworkIdentity>();
         public bool isLocalPlayer => identity != null && identity.isLocalPlayer;
         public bool isServer => NetworkServer.active && identity != null;
-        public bool isClient => NetworkClient.active && identity != null;
-        public bool hasAuthority => isLocalPlayer;
 
         public uint syncVarDirtyBits { get; private set; }
         protected void SetSyncVar<T>(T value, ref T fieldValue, uint dirtyBit)
@@ -39,7 +37,6 @@ namespace UnityEngine.Networking
             fieldValue = value;
             syncVarDirtyBits |= dirtyBit;
         }
-        public void SetDirtyBit(uint bits) { syncVarDirtyBits |= bits; }
         public void ClearAllDirtyBits() { syncVarDirtyBits = 0; }
 
         public virtual bool OnSerialize(NetworkWriter writer, bool initialState) => false;
@@ -66,9 +63,7 @@ namespace UnityEngine.Networking
         public static NetworkManager singleton;
         public GameObject playerPrefab;
         public string networkAddress = "localhost";
-        public int networkPort = 7777;
         public string onlineScene = "", offlineScene = "";
-        public bool isNetworkActive { get; private set; }
         readonly List<GameObject> players = new List<GameObject>();
 
         // One manager is kept across loads; a scene's second copy goes.
@@ -82,11 +77,10 @@ namespace UnityEngine.Networking
         public void StartHost() { NetworkServer.active = true; Begin(); }
         public void StartClient() { NetworkServer.active = false; Begin(); }
         public void StopHost() => Stop();
-        public void StopClient() => Stop();
 
         void Begin()
         {
-            NetworkClient.active = isNetworkActive = true;
+            NetworkClient.active = true;
             if (string.IsNullOrEmpty(onlineScene)) { Spawn(true); return; }
             SceneManager.sceneLoaded += SpawnOnLoad;
             SceneManager.LoadScene(onlineScene);
@@ -119,7 +113,7 @@ namespace UnityEngine.Networking
         {
             foreach (GameObject p in players) if (p != null) Destroy(p);
             players.Clear();
-            NetworkServer.active = NetworkClient.active = isNetworkActive = false;
+            NetworkServer.active = NetworkClient.active = false;
             if (!string.IsNullOrEmpty(offlineScene)) SceneManager.LoadScene(offlineScene);
         }
     }

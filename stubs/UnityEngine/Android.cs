@@ -14,7 +14,7 @@ namespace UnityEngine
         internal static readonly AndroidJavaObject currentActivity = new AndroidJavaObject("android.app.Activity");
     }
 
-    public class AndroidJavaObject : IDisposable
+    public class AndroidJavaObject
     {
         public readonly string className;
         public string action, type;
@@ -44,7 +44,6 @@ namespace UnityEngine
             return (T)v;
         }
 
-        public void Dispose() { }
     }
 
     public class AndroidJavaClass : AndroidJavaObject

@@ -6,25 +6,21 @@ using System.Collections.Generic;
 namespace UnityEngine
 {
     public class Texture : Object { }
-    public class Texture2D : Texture { }
     public class Sprite : Object { }
     public class AudioClip : Object { }
 
     public class Material : Object
     {
         public Color color = Color.white;
-        public Texture mainTexture;
     }
 
     public class Renderer : Component, IClonable
     {
         public bool enabled = true;
         public Material material = new Material();
-        public Material sharedMaterial { get => material; set => material = value; }
-        void IClonable.AfterClone() { material = new Material { color = material.color, mainTexture = material.mainTexture }; }
+        void IClonable.AfterClone() { material = new Material { color = material.color }; }
     }
     public class MeshRenderer : Renderer { }
-    public class SkinnedMeshRenderer : Renderer { }
 
     public class SpriteRenderer : Renderer
     {
@@ -54,12 +50,7 @@ namespace UnityEngine
         }
     }
 
-    public enum LightShadows { None, Hard, Soft }
-    public class Light : Behaviour
-    {
-        public LightShadows shadows = LightShadows.Soft;
-        public float intensity = 1;
-    }
+    public class Light : Behaviour { }
 
     public class Canvas : Behaviour { }
     public class AudioListener : Behaviour
@@ -75,11 +66,8 @@ namespace UnityEngine
         public float speed = 1;
         public void SetFloat(string n, float v) { parameters[n] = v; }
         public void SetBool(string n, bool v) { parameters[n] = v; }
-        public void SetInteger(string n, int v) { parameters[n] = v; }
-        public void SetTrigger(string n) { parameters[n] = true; }
         public float GetFloat(string n) => parameters.TryGetValue(n, out object v) && v is float f ? f : 0;
         public bool GetBool(string n) => parameters.TryGetValue(n, out object v) && v is bool b && b;
-        public int GetInteger(string n) => parameters.TryGetValue(n, out object v) && v is int i ? i : 0;
         public void Play(string state) { playing = state; }
         public void Play(string state, int layer) { playing = state; }
         public void Play(string state, int layer, float time) { playing = state; }
@@ -88,22 +76,14 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
-        public float volume = 1;
-        public bool mute, loop, playOnAwake = true;
         /// <summary>How many times it was played: there is no sound.</summary>
         public int timesPlayed;
-        public bool isPlaying { get; private set; }
-        public void Play() { timesPlayed++; isPlaying = true; }
-        public void PlayOneShot(AudioClip c) { timesPlayed++; }
-        public void Stop() { isPlaying = false; }
+        public void Play() { timesPlayed++; }
     }
 
     public class ParticleSystem : Component
     {
         bool emitting = true;
-        public bool isPlaying { get; private set; }
-        public void Play() { isPlaying = true; }
-        public void Stop() { isPlaying = false; }
         public EmissionModule emission => new EmissionModule(this);
 
         // A handle on the system: setting enabled reaches the system itself.

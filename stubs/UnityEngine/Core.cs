@@ -35,7 +35,6 @@ namespace UnityEngine
         {
             if (!IsGone(o)) EngineHost.ScheduleDestroy(o, t);
         }
-        public static void DestroyImmediate(Object o) { if (!IsGone(o)) EngineHost.DestroyNow(o); }
 
         public static void DontDestroyOnLoad(Object o)
         {
@@ -137,7 +136,6 @@ namespace UnityEngine
             return default;
         }
 
-        public void SendMessage(string method, object value = null) => Lifecycle.Broadcast(this, method, value == null ? new object[0] : new[] { value });
 
         public static GameObject Find(string name)
         {
@@ -151,7 +149,6 @@ namespace UnityEngine
             return EngineHost.AllObjects().FirstOrDefault(g => g.name == name && g.activeInHierarchy);
         }
         public static GameObject FindGameObjectWithTag(string tag) => FindGameObjectsWithTag(tag).FirstOrDefault();
-        public static GameObject FindWithTag(string tag) => FindGameObjectWithTag(tag);
         public static GameObject[] FindGameObjectsWithTag(string tag) => EngineHost.AllObjects().Where(g => g.tag == tag && g.activeInHierarchy).ToArray();
     }
 
@@ -170,7 +167,6 @@ namespace UnityEngine
         public T GetComponentInChildren<T>(bool includeInactive = false) => gameObject.GetComponentInChildren<T>(includeInactive);
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) => gameObject.GetComponentsInChildren<T>(includeInactive);
         public T GetComponentInParent<T>() => gameObject.GetComponentInParent<T>();
-        public void SendMessage(string method, object value = null) => gameObject.SendMessage(method, value);
     }
 
     public class Behaviour : Component
@@ -207,44 +203,22 @@ namespace UnityEngine
             co.Step();
             return co;
         }
-        public Coroutine StartCoroutine(string method) => StartCoroutine((IEnumerator)Lifecycle.Call(this, method));
-        public void StopCoroutine(Coroutine co) { if (co != null) co.done = true; }
-        public void StopCoroutine(IEnumerator routine) { foreach (var co in m_Coroutines) if (co.routine == routine) co.done = true; }
-        public void StopCoroutine(string method) { foreach (var co in m_Coroutines) if (co.method == method) co.done = true; }
         public void StopAllCoroutines() { foreach (var co in m_Coroutines) co.done = true; }
-
-        public void Invoke(string method, float time) => StartCoroutine(Delayed(method, time, -1));
-        public void InvokeRepeating(string method, float time, float repeat) => StartCoroutine(Delayed(method, time, repeat));
-        public void CancelInvoke() { foreach (var co in m_Coroutines) if (co.invoke) co.done = true; }
-        IEnumerator Delayed(string method, float time, float repeat)
-        {
-            m_Coroutines[m_Coroutines.Count - 1].invoke = true;
-            yield return new WaitForSeconds(time);
-            do
-            {
-                Lifecycle.Call(this, method);
-                if (repeat >= 0) yield return new WaitForSeconds(repeat);
-            } while (repeat >= 0);
-        }
     }
 
     public class YieldInstruction { }
-    public class CustomYieldInstruction : YieldInstruction { }
 
     public sealed class WaitForSeconds : YieldInstruction
     {
         internal float seconds;
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
-    public sealed class WaitForEndOfFrame : YieldInstruction { }
-    public sealed class WaitForFixedUpdate : YieldInstruction { }
 
     public sealed class Coroutine : YieldInstruction
     {
         internal readonly MonoBehaviour owner;
         internal readonly IEnumerator routine;
-        internal string method;
-        internal bool done, invoke;
+        internal bool done;
         internal float resumeAt;
         internal Coroutine waitingFor;
 

@@ -19,13 +19,12 @@ namespace UnityEngine
         internal static readonly List<Behaviour> pendingAwake = new List<Behaviour>();
         static string pendingScene;
 
-        /// <summary>Seconds of game time one frame takes (before Time.timeScale).</summary>
-        public static float frameTime = 0.02f;
+        /// <summary>Seconds of game time one frame takes.</summary>
+        const float frameTime = 0.02f;
         /// <summary>Every exception a script threw; Unity logs them and goes on.</summary>
         public static readonly List<Exception> exceptions = new List<Exception>();
         /// <summary>Everything the game wrote to Unity's log.</summary>
         public static readonly List<string> log = new List<string>();
-        public static bool echoLog;
 
         internal static void Register(GameObject go) { objects.Add(go); }
         internal static IEnumerable<GameObject> AllObjects() => objects.Where(o => !o.m_Destroyed).ToList();

@@ -16,8 +16,6 @@ namespace UnityEngine.Events
     {
         readonly List<UnityAction> listeners = new List<UnityAction>();
         public void AddListener(UnityAction a) => listeners.Add(a);
-        public void RemoveListener(UnityAction a) => listeners.Remove(a);
-        public void RemoveAllListeners() => listeners.Clear();
         // A listener on a destroyed object is skipped, as Unity skips a call whose target is gone.
         internal static bool Live(object target) => !(target is UnityEngine.Object o) || o;
         public void Invoke() { foreach (var a in listeners.ToArray()) if (Live(a.Target)) a(); }
@@ -33,8 +31,6 @@ namespace UnityEngine.Events
     {
         readonly List<UnityAction<T0>> listeners = new List<UnityAction<T0>>();
         public void AddListener(UnityAction<T0> a) => listeners.Add(a);
-        public void RemoveListener(UnityAction<T0> a) => listeners.Remove(a);
-        public void RemoveAllListeners() => listeners.Clear();
         public void Invoke(T0 v) { foreach (var a in listeners.ToArray()) if (UnityEvent.Live(a.Target)) a(v); }
         object IEventCopy.Copy(Func<object, object> map)
         {

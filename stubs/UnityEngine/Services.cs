@@ -9,18 +9,8 @@ namespace UnityEngine
     {
         public static float time { get; private set; }
         public static float deltaTime { get; private set; }
-        public static float unscaledDeltaTime { get; private set; }
-        public static float unscaledTime { get; private set; }
-        public static float fixedDeltaTime => deltaTime;
-        public static float timeScale = 1;
-        public static int frameCount { get; private set; }
-        internal static void Advance(float frame)
-        {
-            frameCount++;
-            unscaledDeltaTime = frame; unscaledTime += frame;
-            deltaTime = frame * timeScale; time += deltaTime;
-        }
-        internal static void Reset() { time = deltaTime = unscaledDeltaTime = unscaledTime = 0; timeScale = 1; frameCount = 0; }
+        internal static void Advance(float frame) { deltaTime = frame; time += frame; }
+        internal static void Reset() { time = deltaTime = 0; }
     }
 
     public enum KeyCode
@@ -62,27 +52,18 @@ namespace UnityEngine
         public static void SetFloat(string key, float v) { prefs[key] = v; }
         public static string GetString(string key, string def = "") => prefs.TryGetValue(key, out object v) && v is string s ? s : def;
         public static void SetString(string key, string v) { prefs[key] = v; }
-        public static bool HasKey(string key) => prefs.ContainsKey(key);
-        public static void DeleteKey(string key) { prefs.Remove(key); }
         public static void DeleteAll() { prefs.Clear(); }
-        public static void Save() { }
     }
 
     public static class Debug
     {
         public static void Log(object m) => Write(m);
-        public static void LogWarning(object m) => Write(m);
         public static void LogError(object m) => Write("Error: " + m);
         public static void LogException(Exception e) { EngineHost.exceptions.Add(e); Write("Exception: " + e); }
         public static void DrawRay(Vector3 start, Vector3 dir) { }
         public static void DrawRay(Vector3 start, Vector3 dir, Color c) { }
         public static void DrawRay(Vector3 start, Vector3 dir, Color c, float duration) { }
-        public static void DrawLine(Vector3 a, Vector3 b, Color c) { }
-        static void Write(object m)
-        {
-            EngineHost.log.Add(m?.ToString());
-            if (EngineHost.echoLog) Console.WriteLine(m);
-        }
+        static void Write(object m) => EngineHost.log.Add(m?.ToString());
     }
 
     public static class Application
@@ -106,7 +87,6 @@ namespace UnityEngine
     }
 
     public class SerializeField : Attribute { }
-    public class HideInInspector : Attribute { }
     public class PropertyAttribute : Attribute { public int order { get; set; } }
     public class TooltipAttribute : PropertyAttribute { public TooltipAttribute(string t) { } }
     [AttributeUsage(AttributeTargets.Field, AllowMultiple = true)] public class HeaderAttribute : PropertyAttribute { public HeaderAttribute(string h) { } }
