@@ -44,7 +44,7 @@ namespace UnityEngine
         public Vector3 WorldToScreenPoint(Vector3 p)
         {
             Vector3 v = transform.InverseTransformPoint(p);
-            float f = Screen.height / 2f / Mathf.Sin(fieldOfView * Mathf.Deg2Rad / 2) * Mathf.Cos(fieldOfView * Mathf.Deg2Rad / 2);
+            float f = Screen.height / 2f / (float)System.Math.Tan(fieldOfView * Mathf.Deg2Rad / 2);
             if (v.z <= 0) return new Vector3(-1, -1, v.z);
             return new Vector3(Screen.width / 2f + v.x / v.z * f, Screen.height / 2f + v.y / v.z * f, v.z);
         }
@@ -53,10 +53,7 @@ namespace UnityEngine
     public class Light : Behaviour { }
 
     public class Canvas : Behaviour { }
-    public class AudioListener : Behaviour
-    {
-        public static float volume = 1;
-    }
+    public class AudioListener : Behaviour { }
 
     public class Animator : Behaviour
     {

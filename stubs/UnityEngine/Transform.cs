@@ -39,7 +39,6 @@ namespace UnityEngine
             if (worldPositionStays) { position = pos; rotation = rot; }
         }
         public Transform root { get { Transform t = this; while (t.m_Parent != null) t = t.m_Parent; return t; } }
-        public int childCount => m_Children.Count;
         public Transform GetChild(int i) => m_Children[i];
         public IEnumerator GetEnumerator() => m_Children.ToArray().GetEnumerator();
 
@@ -87,7 +86,6 @@ namespace UnityEngine
     public class RectTransform : Transform
     {
         public Vector2 sizeDelta = new Vector2(100, 100);
-        public Vector2 anchoredPosition { get => localPosition; set => localPosition = new Vector3(value.x, value.y, localPosition.z); }
         internal void CopyFrom(RectTransform o) { sizeDelta = o.sizeDelta; }
     }
 }
