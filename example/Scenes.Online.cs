@@ -196,20 +196,7 @@ public static partial class Scenes
         anim.jumpAnimationLength = 0.5f;
 
         weapon_Switchin ws = Go("Gun", Go("Hand", t).transform).AddComponent<weapon_Switchin>();
-        for (int i = 0; i < ws.guns.Length; i++)
-        {
-            GunScript gun = Go("Gun_" + i, ws.transform, typeof(AudioSource)).AddComponent<GunScript>();
-            gun.isSelectable = i == 0;
-            gun.isZoomAvaialble = i % 2 == 1;
-            gun.minDamage = 10 + 5 * i;
-            gun.maxDamage = 20 + 5 * i;
-            gun.coolDownTime = 0.2f;
-            gun.muzzleFlashTime = 0.05f;
-            gun.fireParticles = Go("Muzzle_Flash", gun.transform, typeof(ParticleSystem)).GetComponent<ParticleSystem>();
-            gun.bulletTrail = Go("Bullet_Trail", gun.transform, typeof(ParticleSystem)).GetComponent<ParticleSystem>();
-            gun.gameObject.SetActive(i == 0);
-            ws.guns[i] = gun.gameObject;
-        }
+        ws.guns = OfflineGunSet(ws.transform);
         ws.thisPlayerScript = ps;
         pm.gunToggleObject = ps.wep = ws;
         pd.Gun = ws.gameObject;

@@ -74,17 +74,7 @@ public static partial class Scenes
         weapon_Switchin wep = cMod.handObj.AddComponent<weapon_Switchin>();
         wep.runningInOffline = true;
         wep.pos = pos;
-        for (int i = 0; i < wep.guns.Length; i++)
-        {
-            GunScript gun = Go("Gun_" + i, cMod.handObj.transform, typeof(AudioSource)).AddComponent<GunScript>();
-            gun.fireParticles = Go("Fire", gun.transform, typeof(ParticleSystem)).GetComponent<ParticleSystem>();
-            gun.bulletTrail = Go("Trail", gun.transform, typeof(ParticleSystem)).GetComponent<ParticleSystem>();
-            gun.minDamage = 20; gun.maxDamage = 30; gun.coolDownTime = 0.25f; gun.muzzleFlashTime = 0.05f;
-            gun.myIcon = new Sprite { name = gun.name };
-            gun.isSelectable = i == 0;
-            gun.gameObject.SetActive(i == 0);
-            wep.guns[i] = gun.gameObject;
-        }
+        wep.guns = OfflineGunSet(cMod.handObj.transform);
 
         // Joysticks: each on a canvas of its own; the right one aims and fires while held.
         tm.leftJoyObj = Go("LeftJoystick", null, typeof(RectTransform), typeof(Canvas));
