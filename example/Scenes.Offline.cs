@@ -380,7 +380,7 @@ public static partial class Scenes
         return guns;
     }
 
-    // A timer's face: Player_Offline_Ability shows the amount on the radialTimer of its first child.
+    // A timer's face: the ability scripts (offline, online, tutorial) show the amount on the radialTimer of its first child.
     static GameObject OfflineTimer(string name, Transform parent)
     {
         GameObject timer = Go(name, parent, typeof(RectTransform));

@@ -231,11 +231,11 @@ public static partial class Scenes
         Transform u = ns.myUI.transform;
         ph.healthUI = Add<RawImage>("Health_Bar", u);
         pn.notificationText = Label("Notification", u);
-        pa.shieldTimer = Timer("Shield_Timer", u);
-        pa.berserkTimer = Timer("Berserk_Timer", u);
-        pa.superSpeedTimer = Timer("SuperSpeed_Timer", u);
-        pa.jetpackFuelCounter = Timer("Jetpack_Fuel", u);
-        pa.superPowerCounter = Timer("Super_Powers", u);
+        pa.shieldTimer = OfflineTimer("Shield_Timer", u);
+        pa.berserkTimer = OfflineTimer("Berserk_Timer", u);
+        pa.superSpeedTimer = OfflineTimer("SuperSpeed_Timer", u);
+        pa.jetpackFuelCounter = OfflineTimer("Jetpack_Fuel", u);
+        pa.superPowerCounter = OfflineTimer("Super_Powers", u);
         pa.jumpButton = Button("Jump", pm.Jump, u).gameObject;
         pa.jetpackButton = Button("Fly", pm.Fly, u).gameObject;
         Button("Super_Power", ps.SuperPower, u);
@@ -268,13 +268,5 @@ public static partial class Scenes
         ns.touchPad.SetActive(false);
         ns.myUI.SetActive(false);
         return p;
-    }
-
-    // A timer's face: Player_Ability shows the time on the radialTimer of its first child.
-    static GameObject Timer(string name, Transform parent)
-    {
-        GameObject timer = Go(name, parent, typeof(RectTransform));
-        Add<Image>("Fill", timer.transform).gameObject.AddComponent<radialTimer>();
-        return timer;
     }
 }

@@ -94,11 +94,11 @@ public static partial class Scenes
         tm.wepCB = Button("WeaponChange", pom.SwitchWeapon, ui).gameObject;
         tm.spCounter = Go("SuperPower", ui, typeof(RectTransform));
         Button("Fire_Power", pos.SuperPower, tm.spCounter.transform);
-        pa.superPowerCounter = TutCounter("Counter", tm.spCounter.transform);
-        pa.shieldTimer = TutCounter("ShieldTimer", ui);
-        pa.berserkTimer = TutCounter("BerserkTimer", ui);
-        pa.superSpeedTimer = TutCounter("SuperSpeedTimer", ui);
-        pa.jetpackFuelCounter = TutCounter("JetpackFuel", ui);
+        pa.superPowerCounter = OfflineTimer("Counter", tm.spCounter.transform);
+        pa.shieldTimer = OfflineTimer("ShieldTimer", ui);
+        pa.berserkTimer = OfflineTimer("BerserkTimer", ui);
+        pa.superSpeedTimer = OfflineTimer("SuperSpeedTimer", ui);
+        pa.jetpackFuelCounter = OfflineTimer("JetpackFuel", ui);
 
         pom.touchControls = true;
         pom.moveSpeed = pom.origMoveSpeed = 8;
@@ -170,14 +170,6 @@ public static partial class Scenes
         j.horizontalAxisName = xAxis;
         j.verticalAxisName = yAxis;
         return j;
-    }
-
-    // A counter or timer: its first child shows the amount (radialTimer on an Image).
-    static GameObject TutCounter(string name, Transform parent)
-    {
-        GameObject c = Go(name, parent, typeof(RectTransform));
-        Go("Timer", c.transform, typeof(RectTransform), typeof(Image), typeof(radialTimer));
-        return c;
     }
 
     static void TutOnPointer(GameObject go, EventTriggerType id, UnityAction call)
