@@ -117,9 +117,13 @@ public partial class marketManager : MonoBehaviour
 
         mainCam = Camera.main;
 
+        awakePos = purchaseSingleObj.localPosition;
+    }
+
+    void OnEnable()
+    {
         CoinsText.text = PlayerPrefs.GetInt("Coins_Tot").ToString();
         money = PlayerPrefs.GetInt("Coins_Tot");
-        awakePos = purchaseSingleObj.localPosition;
     }
 
     void StartLerpingRight()

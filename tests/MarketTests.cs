@@ -150,6 +150,15 @@ public class MarketTests
         Assert.Equal(("Are you sure you want to upgrade Base Damage ?", true, "NO"), (DialogueText(m), YesShown(m), NoLabel(m)));
         Press("No");
         Assert.Equal((2999, 0), (PlayerPrefs.GetInt("Coins_Tot"), PlayerPrefs.GetInt("Damage_B")));
+
+        // Coins gained while the market is closed are shown and charged when it opens again.
+        Press("Market Back"); EngineHost.Step();
+        Object.FindObjectOfType<menu_Button_Manager>().nameField.Type("BONUSCODE");
+        Press("MarketPlace"); EngineHost.Step();
+        Assert.Equal("12999", m.CoinsText.text);
+        GoTo(m, 6);
+        Assert.Equal(3000, Buy(m));
+        Assert.Equal(("9999", 9999), (m.CoinsText.text, PlayerPrefs.GetInt("Coins_Tot")));
         Assert.Empty(EngineHost.exceptions);
     }
 
