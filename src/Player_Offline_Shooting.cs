@@ -108,7 +108,7 @@ public class Player_Offline_Shooting : MonoBehaviour
 
         if(!calledOnce) {
 
-            if(cMod.curIndex == 8) {
+            if(cMod.curIndex == 7) {
             Debug.Log("DeadPool Effect Applied!");
             maxPowerUps = 20 + PlayerPrefs.GetInt("Power_Up");
             } else {

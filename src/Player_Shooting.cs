@@ -60,7 +60,7 @@ public class Player_Shooting : NetworkBehaviour {
 			return;
 
 		if (!calledOnce) {
-			if (cMod.curIndex == 8) {
+			if (cMod.curIndex == 7) {
 				maxPowerUps = 20 + PlayerPrefs.GetInt ("Power_Up");
 			} else {
 				maxPowerUps = 10 + PlayerPrefs.GetInt ("Power_Up");

@@ -284,6 +284,20 @@ public class OfflineTests
         Assert.Empty(EngineHost.exceptions);
     }
 
+    // RedPool (model 7) carries double super powers; the others ten.
+    [Theory]
+    [InlineData(7, 20)]
+    [InlineData(8, 10)]
+    public void RedPoolStartsWithDoubleSuperPowers(int model, int powers)
+    {
+        Setup(model);
+        Scenes.OfflineMatch(0);
+        EngineHost.Step();
+        Player_Offline_Shooting ps = Player.GetComponent<Player_Offline_Shooting>();
+        Assert.Equal((powers, powers), (ps.maxPowerUps, ps.curPowerUps));
+        Assert.Empty(EngineHost.exceptions);
+    }
+
     [Fact]
     public void ThePlayerMovesLooksJumpsFliesWithFuelAndIsShielded()
     {
