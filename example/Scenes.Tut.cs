@@ -10,7 +10,7 @@ using UnityStandardAssets.ImageEffects;
 
 public static partial class Scenes
 {
-    const int TutCharacters = 23, HowToPlayPictures = 5;
+    const int TutCharacters = 25, HowToPlayPictures = 5;
 
     [Scene("Tut")]
     public static void Tut()
@@ -90,7 +90,9 @@ public static partial class Scenes
         jump.onClick.AddListener(tm.touchedJumpButton);
         jump.gameObject.AddComponent<Image>();
         pa.jumpButton = tm.jumpB = jump.gameObject;
-        pa.jetpackButton = Button("Jetpack", pom.Fly, ui).gameObject;
+        Button fly = Button("Jetpack", pom.Fly, ui);
+        fly.onClick.AddListener(tm.touchedJumpButton);
+        pa.jetpackButton = fly.gameObject;
         tm.wepCB = Button("WeaponChange", pom.SwitchWeapon, ui).gameObject;
         tm.spCounter = Go("SuperPower", ui, typeof(RectTransform));
         Button("Fire_Power", pos.SuperPower, tm.spCounter.transform);

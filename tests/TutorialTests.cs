@@ -59,12 +59,18 @@ public class TutorialTests
         return tm;
     }
 
-    [Fact]
-    public void TutorialRunsFromTheHealthBarToTheMenu()
+    // As the first character, as a flyer (his Jetpack button stands for Jump) and as model 23.
+    [Theory]
+    [InlineData(0, "Jump")]
+    [InlineData(6, "Jetpack")]
+    [InlineData(23, "Jump")]
+    public void TutorialRunsFromTheHealthBarToTheMenu(int model, string jumpButton)
     {
-        // A new user presses Offline in the menu: the tutorial comes first.
+        // A new user, the character chosen in Offline_Sel, presses Offline in the menu: the tutorial comes first.
         Scenes.Boot();
         CrossPlatformInputManager.ClearAxes();
+        Scenes.Load("Offline_Sel");
+        Object.FindObjectOfType<Database>().myModelIndex = model;
         Scenes.Load("Start_Main");
         Press("Main Menu Canvas/Menu UI/Offline");
         Assert.Equal("Tut", SceneManager.GetActiveScene().name);
@@ -93,7 +99,7 @@ public class TutorialTests
         EngineHost.Seconds(1.1f);
         Shows(tm, "Jumping");
         Assert.True(tm.jumpB.GetComponent<Image>().enabled);
-        Press("Canvas/Jump");
+        Press("Canvas/" + jumpButton);
         EngineHost.Frames(5);
         Assert.True(player.position.y > 1.2f);
 
