@@ -23,5 +23,6 @@ public class CustomHUD : MonoBehaviour {
 
 	public void DisconnectGame () {
 		GetComponent<NetworkManager> ().StopHost ();
+		Destroy (gameObject);   // the next visit's own Network_Manager goes online
 	}
 }

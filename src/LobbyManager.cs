@@ -168,15 +168,14 @@ public class LobbyManager : NetworkBehaviour {
 
     public void Ready()
     {
-        myPlayer.GetComponent<Player_NetworkSetup>().isReadyToPlay = true;
+        myPlayer.GetComponent<Player_NetworkSetup>().CmdReadyToPlay();
         Recount();
         ReadyBtn.interactable = false;
     }
 
     public void Back()
     {
-        NetworkManager nm= GameObject.Find("Network_Manager").GetComponent<NetworkManager>();
-        nm.StopHost();
+        GameObject.Find("Network_Manager").GetComponent<CustomHUD>().DisconnectGame();
 
         SceneManager.LoadScene("Start_Main");
     }

@@ -12,6 +12,7 @@ public class Player_NetworkSetup : NetworkBehaviour {
     public GameObject miniMap;
     public dynamicCamera camCollider;
     public bool ActualGameBegun;
+    [SyncVar]
     public bool isReadyToPlay;
     public bool calledOnce;
     Settings_Database sd;
@@ -24,6 +25,10 @@ public class Player_NetworkSetup : NetworkBehaviour {
 
     public GameObject touchPad;
     public GameObject myUI;
+
+    public override void OnStartLocalPlayer() {
+        gameObject.tag = "Player";
+    }
 
     void Start() {
         if (isLocalPlayer) {
@@ -106,6 +111,12 @@ public class Player_NetworkSetup : NetworkBehaviour {
     void CmdProvideHostValToServer(bool temp) {
         NetworkamIHost = temp;
     }
+
+    //informing the server that I am ready
+    [Command]
+    public void CmdReadyToPlay() {
+        NetworkisReadyToPlay = true;
+    }
     void UNetVersion() {
     }
 #pragma warning restore 618
@@ -114,6 +125,12 @@ public class Player_NetworkSetup : NetworkBehaviour {
         get { return amIHost; }
         [param: In]
         set { SetSyncVar (value, ref amIHost, 1u); }
+    }
+
+    public bool NetworkisReadyToPlay {
+        get { return isReadyToPlay; }
+        [param: In]
+        set { SetSyncVar (value, ref isReadyToPlay, 2u); }
     }
     #endregion
 

@@ -33,6 +33,12 @@ public class OnlineTests
         PlayerPrefs.SetString("Player_Name", "Alice");
         Scenes.Load("Start_Main");
         Object.FindObjectOfType<menu_Button_Manager>().edgeToggle.isOn = edges;
+        Visit(button);
+    }
+
+    // From the menu: MultiPlayer, the second character chosen, then Host or Join.
+    static void Visit(string button)
+    {
         Press("MultiPlayer");
         EngineHost.Seconds(3.1f);
         EngineHost.Step();
@@ -59,7 +65,7 @@ public class OnlineTests
     {
         if (Lobby.firstScreen.activeSelf) Press("Select_Arena");
         EngineHost.Step();
-        if (bob != null) bob.GetComponent<Player_NetworkSetup>().isReadyToPlay = true;
+        if (bob != null) bob.GetComponent<Player_NetworkSetup>().CmdReadyToPlay();
         Press("Ready");
         EngineHost.Seconds(4.5f);
     }
@@ -92,12 +98,13 @@ public class OnlineTests
         Assert.False(lm.firstScreen.activeSelf);
 
         Press("Ready");
+        Assert.NotEqual(0u, Me.GetComponent<Player_NetworkSetup>().syncVarDirtyBits & 2u);   // handed on to the others
         EngineHost.Seconds(0.5f);
         Assert.Equal(1, lm.numberReady);
         Assert.False(lm.ReadyBtn.interactable);
         Assert.False(lm.countDown.gameObject.activeSelf);
 
-        bob.GetComponent<Player_NetworkSetup>().isReadyToPlay = true;
+        bob.GetComponent<Player_NetworkSetup>().CmdReadyToPlay();
         EngineHost.Seconds(0.5f);
         Assert.Equal(2, lm.numberReady);
         Assert.Equal("3", lm.countDown.text);
@@ -125,8 +132,11 @@ public class OnlineTests
         Assert.Empty(EngineHost.exceptions);
     }
 
-    [Fact]
-    public void Lobby_AClientTakesTheHostsChoice()
+    // The host chose death match or loot the bank; in loot the bank the client's own player is in the team match.
+    [Theory]
+    [InlineData(false)]
+    [InlineData(true)]
+    public void Lobby_AClientTakesTheHostsChoice(bool lootTheBank)
     {
         GoOnline("Join");
         Assert.False(Object.FindObjectOfType<Database>().AmIHost);
@@ -135,10 +145,12 @@ public class OnlineTests
         GameObject host = NetworkManager.singleton.AddRemotePlayer();
         host.GetComponent<Player_NetworkSetup>().NetworkamIHost = true;
         host.GetComponent<Player_ShowModel>().NetworkmyLevelIndex = 1;
+        host.GetComponent<Player_ShowModel>().NetworkchoseLTC = lootTheBank;
         EngineHost.Frames(2);
         LobbyManager lm = Lobby;
         Assert.Equal(host, lm.Host);
         Assert.Equal(1, Object.FindObjectOfType<Database>().myLevelIndex);
+        Assert.Equal(lootTheBank, Me.GetComponent<Player_Team>().isTeamMatch);
         Assert.Equal("Arena Selected : Desert", lm.arenaLabel.text);
         Assert.False(lm.DM_Button.activeSelf || lm.LTC_Button.activeSelf);
         Assert.True(lm.secondScreen.activeSelf);
@@ -259,6 +271,24 @@ public class OnlineTests
         Press("Disconnect");
         Assert.Equal("Start_Main", SceneManager.GetActiveScene().name);
         Assert.Empty(Object.FindObjectsOfType<Player_NetworkSetup>());
+        Assert.Empty(EngineHost.exceptions);
+    }
+
+    // Leaving by the lobby's Back or the match's Exit lets the kept Network_Manager go: the next visit's own one goes online.
+    [Theory]
+    [InlineData("Back")]
+    [InlineData("Exit")]
+    public void LeavingOnlinePlay_TheNextVisitGoesOnlineAgain(string leave)
+    {
+        GoOnline();
+        if (leave == "Exit") { Begin(null); Press("Pause"); }
+        Press(leave);
+        EngineHost.Step();
+        Assert.Equal("Start_Main", SceneManager.GetActiveScene().name);
+        Visit("Host");
+        Assert.Equal("Online_Scene", SceneManager.GetActiveScene().name);
+        Assert.Single(Object.FindObjectsOfType<NetworkManager>());
+        Assert.Single(Object.FindObjectsOfType<Player_NetworkSetup>());
         Assert.Empty(EngineHost.exceptions);
     }
 

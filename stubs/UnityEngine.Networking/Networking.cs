@@ -39,6 +39,8 @@ namespace UnityEngine.Networking
         }
         public void ClearAllDirtyBits() { syncVarDirtyBits = 0; }
 
+        /// <summary>Called on the local player's behaviours once it is spawned, before their Start.</summary>
+        public virtual void OnStartLocalPlayer() { }
         public virtual bool OnSerialize(NetworkWriter writer, bool initialState) => false;
         public virtual void OnDeserialize(NetworkReader reader, bool initialState) { }
     }
@@ -105,6 +107,7 @@ namespace UnityEngine.Networking
                 id.isLocalPlayer = local;
                 id.spawned = true;
             });
+            if (local) foreach (NetworkBehaviour nb in p.GetComponents<NetworkBehaviour>()) nb.OnStartLocalPlayer();
             players.Add(p);
             return p;
         }
