@@ -155,13 +155,7 @@ public static partial class Scenes
         omm.allBots = new List<GameObject>();
         GameObject prefabs = Go("Prefabs");
         prefabs.SetActive(false);
-        var powers = new GameObject[OfflineCharacters.Length];
-        for (int i = 0; i < powers.Length; i++)
-        {
-            powers[i] = Go("Power_" + OfflineCharacters[i], prefabs.transform, typeof(Rigidbody), typeof(SphereCollider), typeof(superPowerScript));
-            powers[i].GetComponent<Rigidbody>().useGravity = false;
-            powers[i].GetComponent<SphereCollider>().isTrigger = true;
-        }
+        var powers = OfflinePowers(prefabs.transform);
         omm.enemyPrefab = OfflineBot(prefabs.transform, powers);
 
         Transform ui = Go("Offline_UI", null, typeof(RectTransform), typeof(Canvas)).transform;
@@ -357,6 +351,19 @@ public static partial class Scenes
             mi.jetPackPosR = Go("JetPackPosR", mi.transform).transform;
         }
         return all;
+    }
+
+    // Each character's thrown power, a prefab waiting under the inactive holder.
+    static GameObject[] OfflinePowers(Transform holder)
+    {
+        var powers = new GameObject[OfflineCharacters.Length];
+        for (int i = 0; i < powers.Length; i++)
+        {
+            powers[i] = Go("Power_" + OfflineCharacters[i], holder, typeof(Rigidbody), typeof(SphereCollider), typeof(superPowerScript));
+            powers[i].GetComponent<Rigidbody>().useGravity = false;
+            powers[i].GetComponent<SphereCollider>().isTrigger = true;
+        }
+        return powers;
     }
 
     static GameObject[] OfflineGunSet(Transform hand)

@@ -181,17 +181,8 @@ public static partial class Scenes
         ns.al.enabled = ns.camCollider.enabled = false;
 
         currentModel cm = Go("Models", t).AddComponent<currentModel>();
-        cm.models = new GameObject[25];
-        cm.powers = new GameObject[25];
-        for (int i = 0; i < 25; i++)
-        {
-            cm.models[i] = Go("Model_" + i, cm.transform);
-            Go("Body", cm.models[i].transform, typeof(Animator));
-            GameObject power = Go("Power_" + i, prefabs, typeof(Rigidbody), typeof(SphereCollider), typeof(superPowerScript));
-            power.GetComponent<Rigidbody>().useGravity = false;
-            power.GetComponent<SphereCollider>().isTrigger = true;
-            cm.powers[i] = power;
-        }
+        cm.models = OfflineModels(cm.transform);
+        cm.powers = OfflinePowers(prefabs);
         pm.cMod = pa.cMod = anim.cm = pd.playerModels = cm;
         anim.jumpAnimationLength = 0.5f;
 

@@ -10,7 +10,7 @@ using UnityStandardAssets.ImageEffects;
 
 public static partial class Scenes
 {
-    const int TutCharacters = 25, HowToPlayPictures = 5;
+    const int HowToPlayPictures = 5;
 
     [Scene("Tut")]
     public static void Tut()
@@ -53,19 +53,8 @@ public static partial class Scenes
         Player_Offline_Model cMod = Go("Models", player.transform).AddComponent<Player_Offline_Model>();
         GameObject prefabs = Go("Prefabs");
         prefabs.SetActive(false);
-        cMod.models = new GameObject[TutCharacters];
-        cMod.powers = new GameObject[TutCharacters];
-        for (int i = 0; i < TutCharacters; i++)
-        {
-            cMod.models[i] = Go("Model_" + i, cMod.transform);
-            model_Info mi = Go("Body", cMod.models[i].transform, typeof(Animator)).AddComponent<model_Info>();
-            mi.handPos = Go("HandPos", mi.transform).transform;
-            mi.jetPackPosL = Go("JetPackPosL", mi.transform).transform;
-            mi.jetPackPosR = Go("JetPackPosR", mi.transform).transform;
-            cMod.powers[i] = Go("Power_" + i, prefabs.transform, typeof(Rigidbody), typeof(SphereCollider), typeof(superPowerScript));
-            cMod.powers[i].GetComponent<Rigidbody>().useGravity = false;
-            cMod.powers[i].GetComponent<SphereCollider>().isTrigger = true;
-        }
+        cMod.models = OfflineModels(cMod.transform);
+        cMod.powers = OfflinePowers(prefabs.transform);
         cMod.curAnim = cMod.models[0].transform.GetChild(0).GetComponent<Animator>();
         pa.JetPackObjectL = cMod.FootFlameL = Go("FootFlameL", player.transform);
         pa.JetPackObjectR = cMod.FootFlameR = Go("FootFlameR", player.transform);
