@@ -89,18 +89,20 @@ public class Player_Movement : MonoBehaviour {
 			// allControls gates all keyboard and mouse input, pause included, so a dead player
 			// cannot pause from the keyboard.
 			if (allControls) {	//Making Sure Player Is Not Dead
+				Vector3 move = Vector3.zero;
 				if (Input.GetKey (KeyCode.W)) {
-					GetComponent<Rigidbody> ().MovePosition (transform.position + transform.forward * moveSpeed * Time.deltaTime);
+					move += transform.forward * moveSpeed * Time.deltaTime;
 				}
 				if (Input.GetKey (KeyCode.S)) {
-					GetComponent <Rigidbody> ().MovePosition (transform.position - transform.forward * moveSpeed * Time.deltaTime);
+					move -= transform.forward * moveSpeed * Time.deltaTime;
 				}
 				if (Input.GetKey (KeyCode.D)) {
-					GetComponent <Rigidbody> ().MovePosition (transform.position + transform.right * moveSpeed * Time.deltaTime);
+					move += transform.right * moveSpeed * Time.deltaTime;
 				}
 				if (Input.GetKey (KeyCode.A)) {
-					GetComponent <Rigidbody> ().MovePosition (transform.position - transform.right * moveSpeed * Time.deltaTime);
+					move -= transform.right * moveSpeed * Time.deltaTime;
 				}
+				if (move != Vector3.zero) GetComponent<Rigidbody> ().MovePosition (transform.position + move);
 				if (Input.GetAxis ("Mouse X") != 0) {
 					transform.eulerAngles += new Vector3 (0, Input.GetAxis ("Mouse X") * turnSpeed * Time.deltaTime, 0);
 				}

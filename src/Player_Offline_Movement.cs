@@ -117,21 +117,23 @@ public class Player_Offline_Movement : MonoBehaviour
     {
         if(allControls==true && touchControls==false) {
 
+            Vector3 move = Vector3.zero;
             if(Input.GetKey(KeyCode.W) == true) {
-                GetComponent<Rigidbody>().MovePosition(transform.position + transform.forward * moveSpeed * Time.deltaTime);
+                move += transform.forward * moveSpeed * Time.deltaTime;
             }
 
             if(Input.GetKey(KeyCode.S) == true) {
-                GetComponent<Rigidbody>().MovePosition(transform.position - transform.forward * moveSpeed * Time.deltaTime);
+                move -= transform.forward * moveSpeed * Time.deltaTime;
             }
 
             if(Input.GetKey(KeyCode.D) == true) {
-                GetComponent<Rigidbody>().MovePosition(transform.position + transform.right * moveSpeed * Time.deltaTime);
+                move += transform.right * moveSpeed * Time.deltaTime;
             }
 
             if(Input.GetKey(KeyCode.A) == true) {
-                GetComponent<Rigidbody>().MovePosition(transform.position - transform.right * moveSpeed * Time.deltaTime);
+                move -= transform.right * moveSpeed * Time.deltaTime;
             }
+            if(move != Vector3.zero) GetComponent<Rigidbody>().MovePosition(transform.position + move);
 
             if(Input.GetAxis("Mouse X") != 0) {
                 transform.eulerAngles = transform.eulerAngles + Vector3.up * Input.GetAxis("Mouse X") * turnSpeed * Time.deltaTime;

@@ -401,7 +401,7 @@ public class Player_Offline_Shooting : MonoBehaviour
         
         obj.GetComponent<superPowerScript>().player = this.gameObject;
         
-        obj.GetComponent<Rigidbody>().velocity = superPowerPos.forward * 2500 * Time.deltaTime;
+        obj.GetComponent<Rigidbody>().velocity = superPowerPos.forward * 2500 * Time.fixedDeltaTime;
 		}
 
     }

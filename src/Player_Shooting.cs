@@ -185,7 +185,7 @@ public class Player_Shooting : NetworkBehaviour {
 	void CmdFireSuperPower (Vector3 pos, Quaternion rot) {
 		GameObject obj = Instantiate (cMod.powers [cMod.curIndex], pos, rot);
 		obj.GetComponent<superPowerScript> ().player = gameObject;
-		obj.GetComponent<Rigidbody> ().velocity = obj.transform.forward * 2500 * Time.deltaTime;
+		obj.GetComponent<Rigidbody> ().velocity = obj.transform.forward * 2500 * Time.fixedDeltaTime;
 		NetworkServer.Spawn (obj);
 	}
 

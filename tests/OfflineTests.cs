@@ -355,8 +355,11 @@ public class OfflineTests
         Scenes.OfflineMatch(1);
         GameObject bot = Bots[0];
         EngineHost.Step();
-        Tap(KeyCode.E);
+        Input.Press(KeyCode.E);
+        EngineHost.Step(0.1f);   // thrown in a frame hitch, the power keeps its speed
+        Input.Release(KeyCode.E);
         Assert.Equal((1, 9), (Object.FindObjectsOfType<superPowerScript>().Length, Player.GetComponent<Player_Offline_Shooting>().curPowerUps));
+        Assert.Equal(50, Object.FindObjectOfType<superPowerScript>().GetComponent<Rigidbody>().velocity.magnitude, 3);
         Assert.True(Until(() => bot.GetComponent<DetectPowers>().superPComing, 1));
         EngineHost.Seconds(1);
         Assert.True(bot.transform.position.x > GameObject.Find("SP3").transform.position.x + 1);

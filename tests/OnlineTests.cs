@@ -197,6 +197,15 @@ public class OnlineTests
         Assert.True(me.transform.eulerAngles.y > 40);
         GameObject.Find("Move_Joystick").GetComponent<Joystick>().OnPointerUp(null);
         GameObject.Find("Look_Joystick").GetComponent<Joystick>().OnPointerUp(null);
+        // On PC keys, forward and a strafe held together both move the player.
+        me.GetComponent<Player_Movement>().touchControls = false;
+        (from, forward) = (me.transform.position, me.transform.forward);
+        Vector3 right = me.transform.right;
+        Input.Press(KeyCode.W); Input.Press(KeyCode.D);
+        EngineHost.Seconds(0.5f);
+        Input.Release(KeyCode.W); Input.Release(KeyCode.D);
+        Assert.True(Vector3.Dot(me.transform.position - from, forward) > 2 && Vector3.Dot(me.transform.position - from, right) > 2);
+        me.GetComponent<Player_Movement>().touchControls = true;
 
         bob.transform.position = me.transform.position + me.transform.forward * 6;
         Input.Press(KeyCode.F);

@@ -75,11 +75,11 @@ namespace UnityEngine
 
         static bool inFrame;
 
-        /// <summary>One frame, as Unity runs it.</summary>
-        public static void Step()
+        /// <summary>One frame, as Unity runs it; a longer one is a hitch.</summary>
+        public static void Step(float frame = frameTime)
         {
             inFrame = true;
-            Time.Advance(frameTime);
+            Time.Advance(frame);
             foreach (Behaviour b in Behaviours())
                 if (!b.m_Started && b.isActiveAndEnabled) { b.m_Started = true; Lifecycle.Call(b, "Start"); }
             foreach (Behaviour b in Behaviours()) if (b.m_Started && b.isActiveAndEnabled) Lifecycle.Call(b, "FixedUpdate");

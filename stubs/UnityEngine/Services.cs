@@ -9,6 +9,7 @@ namespace UnityEngine
     {
         public static float time { get; private set; }
         public static float deltaTime { get; private set; }
+        public static float fixedDeltaTime { get; set; } = 0.02f;
         internal static void Advance(float frame) { deltaTime = frame; time += frame; }
         internal static void Reset() { time = deltaTime = 0; }
     }
