@@ -29,6 +29,7 @@ public class Player_ScoreBoard : MonoBehaviour {
 	public bool stopFindingPlayers;
 
     void Start(){
+        if (ta == null) return;
         ScoreBoard = ta.Scoreboard;
         transform.name = playerName;
         Name_Texts = ta.playerNamesTexts;
@@ -40,6 +41,8 @@ public class Player_ScoreBoard : MonoBehaviour {
         if (ta == null)
         {
             ta = FindObjectOfType<TextArrays>();
+            if (ta == null) return;
+            Start();
         }
 		if (stopFindingPlayers == false) {
 			if (timer > 0)
@@ -52,6 +55,9 @@ public class Player_ScoreBoard : MonoBehaviour {
 			}
 		}
         numberOfPlayers = players.Length;
+        if (pNames.Length < numberOfPlayers) {
+            pNames = new string[numberOfPlayers]; pKills = new int[numberOfPlayers]; pDeaths = new int[numberOfPlayers]; pScores = new int[numberOfPlayers];
+        }
         transform.name = playerName;
 
         if (players.Length > 0) {

@@ -356,6 +356,21 @@ public class OnlineTests
         Assert.Empty(EngineHost.exceptions);
     }
 
+    // A player whose scoreboard texts were left unassigned finds them, and its stat slots grow with the players.
+    [Fact]
+    public void Scoreboard_FindsItsTextsAndGrowsWithThePlayers()
+    {
+        GoOnline();
+        GameObject bob = NetworkManager.singleton.AddRemotePlayer();
+        Player_ScoreBoard sb = bob.GetComponent<Player_ScoreBoard>();
+        sb.ta = null;
+        (sb.pNames, sb.pKills, sb.pDeaths, sb.pScores) = (new string[1], new int[1], new int[1], new int[1]);
+        Cmd(bob.GetComponent<SyncData>(), "CmdProvideNameToServer", "Bob");
+        Begin(bob);
+        Assert.Equal(new[] { "Alice", "Bob", "N/A" }, sb.ta.playerNamesTexts.Take(3).Select(t => t.text).OrderBy(n => n));
+        Assert.Empty(EngineHost.exceptions);
+    }
+
     [Fact]
     public void Damage_AShieldBlocksShots_ASuperPowerKillsAndNamesItsThrower()
     {
