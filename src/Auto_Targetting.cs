@@ -121,7 +121,7 @@ public class Auto_Targetting : MonoBehaviour {
     //Lock On and Locked On UI
 	void LockClosestTarget() {
 		if(closestTarget != string.Empty) {
-			if(Vector3.Distance(transform.position, allTargets[0].targetTransform.position) <= maxDistanceForTargetting) {
+			if(allTargets[0].targetDist <= maxDistanceForTargetting) {
 				tempStr = closestTarget;
 
 				Transform cTransform = allTargets[0].targetTransform;
@@ -154,7 +154,7 @@ public class Auto_Targetting : MonoBehaviour {
 	}
 	void SmartLockedTarger() {
 		if(closestTarget != string.Empty) {
-			if(Vector3.Distance(transform.position, allTargets[0].targetTransform.position) <= maxDistanceForTargetting) {
+			if(allTargets[0].targetDist <= maxDistanceForTargetting) {
 				Transform cTransform = allTargets[0].targetTransform;
                 Vector3 dirToTarget = (cTransform.position - transform.position).normalized;
 

@@ -156,6 +156,8 @@ public class OfflineTests
         GameObject last = bots.Single(b => b.GetComponent<Enemy_Health>().health > 0);
         Assert.True(Until(kills(2), 4));
         Input.Release(KeyCode.Mouse0);
+        EngineHost.Step();
+        Assert.Null(Player.GetComponent<Auto_Targetting>().currentLockedTransform);   // the dead aren't aimed at
         Assert.Equal(new[] { "FIRST BLOOD", "DOUBLE KILL" }, said.Where(s => s != "").Distinct());
         Assert.Equal(1 + 10 + 1 + 20, Score.coinsEarned);
         Assert.Equal("You Killed Bot: BatGuy", Text("Notification_Text"));
