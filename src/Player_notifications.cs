@@ -11,11 +11,13 @@ public class Player_notifications : MonoBehaviour {
 
 	public void GiveNotification(string note, float time){
 		notificationText.text = note;
+		StopAllCoroutines ();
 		StartCoroutine (DissapearText (time));
 	}
 	public void GiveNotification(string note, float time, Color col){
 		notificationText.text = note;
 		notificationText.color = col;
+		StopAllCoroutines ();
 		StartCoroutine (DissapearText (time));
 	}
 

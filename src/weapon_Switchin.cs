@@ -85,9 +85,9 @@ public class weapon_Switchin : MonoBehaviour {
 
 	public void ChangeWeapon(short index){
 
-		if (currentlySelectedIndex == noOfGuns - 1) {
+		if (index == 0) {
 			currentlySelectedIndex = 0;
-			guns [noOfGuns - 1].SetActive (false);
+			currentGunStats.gameObject.SetActive (false);
 			guns [0].gameObject.SetActive (true);
 			currentGunStats = guns [0].GetComponent<GunScript> ();
 
@@ -99,8 +99,8 @@ public class weapon_Switchin : MonoBehaviour {
 
 		} else {
 			currentlySelectedIndex = index;
+			currentGunStats.gameObject.SetActive (false);
 			guns [currentlySelectedIndex].gameObject.SetActive (true);
-			guns [currentlySelectedIndex - 1].gameObject.SetActive (false);
 			currentGunStats = guns [currentlySelectedIndex].GetComponent<GunScript> ();
 
 			if (!runningInOffline) {
@@ -117,6 +117,7 @@ public class weapon_Switchin : MonoBehaviour {
 	/// </summary>
 	private void ListGuns(){
 		noOfGuns = 0; 
+		Array.Clear (SelectableGuns, 0, SelectableGuns.Length);
 		int tick = 0;
 		foreach (GameObject go in guns) {
 			if (go != null && go.GetComponent<GunScript>().isSelectable) {
@@ -144,6 +145,7 @@ public class weapon_Switchin : MonoBehaviour {
 			}
 		}
 		ListGuns ();
+		currentlySelectedIndex = Array.IndexOf (SelectableGuns, currentGunStats.gameObject);
 	}
 		
 	public void ResetGuns(){
@@ -192,6 +194,7 @@ public class weapon_Switchin : MonoBehaviour {
 
 	public void MakeAllGunsSelectable(){
 		for (int i = 0; i < guns.Length; i++)
-			SelectableGuns [i] = guns [i];
+			guns [i].GetComponent<GunScript> ().isSelectable = true;
+		ListGuns ();
 	}
 }

@@ -221,10 +221,13 @@ public class OfflineTests
         Assert.Equal(3 + 10 + 20 + 30, Score.coinsEarned);
         Tap(KeyCode.Mouse2);
         Assert.Equal(new[] { "Default" }, ws.guns.Where(g => g.activeSelf).Select(g => g.name));
+        Tap(KeyCode.Mouse2);
         Input.Press(KeyCode.S);
         Assert.True(Until(() => ws.noOfGuns == 4, 1));
         Input.Release(KeyCode.S);
         Assert.Equal(new[] { "Default", "Swarm", "Shock", "Mobst" }, ws.SelectableGuns.Take(4).Select(g => g.name));
+        Tap(KeyCode.Mouse2);   // Swarm, picked up while Shock was shown, is listed before it: the next is still Mobst
+        Assert.Equal(new[] { "Mobst" }, ws.guns.Where(g => g.activeSelf).Select(g => g.name));
         Assert.Empty(EngineHost.exceptions);
     }
 
