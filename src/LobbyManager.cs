@@ -40,6 +40,7 @@ public class LobbyManager : NetworkBehaviour {
     float i = 3;
     bool showCD;
     bool calledOnce;
+    bool countDownStarted;
 
     public Online_Game_Mod OGM;
     public Text ArenaSelectedName;
@@ -102,7 +103,7 @@ public class LobbyManager : NetworkBehaviour {
                         Host = p.gameObject;
                     }
                 }
-                SelectLevelClient();
+                if (Host != null) SelectLevelClient();
             }
             
         }
@@ -150,14 +151,16 @@ public class LobbyManager : NetworkBehaviour {
         }
 
         Recount();
-        if (numberReady == numberOfPlayers && players.Length!=0)
+        if (numberReady == numberOfPlayers && players.Length!=0 && !countDownStarted)
         {
+            countDownStarted = true;
             StartCoroutine(beginningCountDown());
         }
 
         if(showCD == true)
         {
             countDown.gameObject.SetActive(true);
+            i -= Time.deltaTime;
             countDown.text = "" + (int)(i + 1);
             if (i < 0)
             {
@@ -199,7 +202,6 @@ public class LobbyManager : NetworkBehaviour {
         LobbyQuad.SetActive(false);
         StartGame();
         showCD = true;
-        i -= (Time.deltaTime);
         yield return new WaitForSeconds(4);
         lobbyCam.enabled = false;
         AdditionalLobby.SetActive(false);

@@ -129,10 +129,15 @@ public class Offline_Manager : MonoBehaviour
         }
             if (SceneManager.GetActiveScene().name == "Offline_Setup")
         {
+            CalculateBots();
             if(noOfBots > 0)
             {
                 canBePlayed = true;
 
+            }
+            else
+            {
+                canBePlayed = false;
             }
 
             if (canBePlayed && taken[3] != true && taken[4] != true && taken[5] != true && taken[6] != true)

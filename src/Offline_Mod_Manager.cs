@@ -161,7 +161,7 @@ public class Offline_Mod_Manager : MonoBehaviour
         {
             k = 0;
         }
-        if (k <= allBots.Count - 1)
+        if (k <= allBots.Count)
         {
             for (int i = 0; i < allScores.Length; i++)
             {

@@ -40,6 +40,12 @@ public class UIManager : MonoBehaviour {
 		}
 
 		initCol = leftJoy.color;
+		senX.onValueChanged.AddListener (delegate {
+			ChangeSensitivityX ();
+		});
+		senY.onValueChanged.AddListener (delegate {
+			ChangeSensitivityY ();
+		});
 	}
 	
 	// Update is called once per frame
@@ -50,13 +56,6 @@ public class UIManager : MonoBehaviour {
 		if (networkManager == null) {
 			networkManager = GameObject.Find ("Network_Manager");
 		}
-
-		senX.onValueChanged.AddListener (delegate {
-			ChangeSensitivityX ();
-		});
-		senY.onValueChanged.AddListener (delegate {
-			ChangeSensitivityY ();
-		});
 
 		if (Input.GetKeyDown (KeyCode.F)) {
 			StartShooting ();

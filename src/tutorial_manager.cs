@@ -164,7 +164,7 @@ public class tutorial_manager : MonoBehaviour {
 	{
 		if (!TPtouchedOnce) {
 			dialogueWindow.SetActive (false);
-			tutorialProgress = typeOfStates.learningAiming;
+			tutorialProgress = typeOfStates.learningSensitivity;
 			StartCoroutine (tutorial ());
 			TPtouchedOnce = true;
 		}

@@ -25,6 +25,10 @@ public class OnlineTests
     static void Cmd(Component c, string method, params object[] args) =>
         c.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(c, args);
 
+    // What the engine holds for an object (its running coroutines, an event's listeners).
+    static System.Collections.IList Held(object o, System.Type t, string field) =>
+        (System.Collections.IList)t.GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
+
     // Start_Main (name Alice), MultiPlayer, Selection: the second character is chosen, then Host or Join.
     static void GoOnline(string button = "Host", bool edges = false)
     {
@@ -108,6 +112,7 @@ public class OnlineTests
         EngineHost.Seconds(0.5f);
         Assert.Equal(2, lm.numberReady);
         Assert.Equal("3", lm.countDown.text);
+        Assert.Single(Held(lm, typeof(MonoBehaviour), "m_Coroutines"));   // one countdown, not one a frame
         EngineHost.Seconds(2.1f);
         Assert.Equal("1", lm.countDown.text);
         Assert.False(Me.GetComponent<Player_Movement>().enabled);
@@ -142,6 +147,7 @@ public class OnlineTests
         Assert.False(Object.FindObjectOfType<Database>().AmIHost);
         Assert.False(NetworkServer.active);
         Assert.Equal("192.168.1.20", NetworkManager.singleton.networkAddress);
+        EngineHost.Step();   // a frame before the host's player arrives
         GameObject host = NetworkManager.singleton.AddRemotePlayer();
         host.GetComponent<Player_NetworkSetup>().NetworkamIHost = true;
         host.GetComponent<Player_ShowModel>().NetworkmyLevelIndex = 1;
@@ -238,6 +244,10 @@ public class OnlineTests
         EngineHost.Step();
         Assert.True(GameObject.Find("Pause_Panel").activeSelf && ta.Scoreboard.activeSelf);
         Assert.True(me.GetComponent<Player_NetworkSetup>().FPSCamera.GetComponent<Blur>().enabled);
+        Slider senX = GameObject.Find("Sensitivity_X").GetComponent<Slider>();
+        senX.value = 1.5f;
+        Assert.Equal(1.5f, me.GetComponent<Player_Movement>().SenX);
+        Assert.Single(Held(senX.onValueChanged, typeof(UnityEngine.Events.UnityEvent<float>), "listeners"));   // one, however many frames ran
         Press("Exit");
         Assert.Equal("Start_Main", SceneManager.GetActiveScene().name);
         Assert.Empty(Object.FindObjectsOfType<Player_NetworkSetup>());

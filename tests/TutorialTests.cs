@@ -42,7 +42,7 @@ public class TutorialTests
         Assert.Equal(heading, tm.dialogueHeading.text);
     }
 
-    // Health bar, moving, jumping and looking, up to the aiming dialogue.
+    // Health bar, moving, jumping, looking and sensitivity, up to the aiming dialogue.
     static tutorial_manager ToAiming()
     {
         tutorial_manager tm = OpenTut();
@@ -54,6 +54,8 @@ public class TutorialTests
         Press("Canvas/Jump");
         EngineHost.Seconds(1.1f);
         Touch("Canvas/TouchPad");
+        EngineHost.Seconds(1.1f);
+        Press("Canvas/Dialogue/OkGotIt");
         EngineHost.Seconds(1.1f);
         Shows(tm, "Aiming");
         return tm;
@@ -108,6 +110,9 @@ public class TutorialTests
         Assert.True(tm.touchPad.activeSelf);
         Touch("Canvas/TouchPad");
 
+        EngineHost.Seconds(1.1f);
+        Shows(tm, "Sensitivity");
+        Press("Canvas/Dialogue/OkGotIt");
         EngineHost.Seconds(1.1f);
         Shows(tm, "Aiming");
         Assert.True(tm.rightJoyObj.GetComponent<Canvas>().enabled);
