@@ -374,7 +374,7 @@ public partial class Enemy_AI : MonoBehaviour
         CheckObstacles();
 
 
-        if (stuckForTooooLong) //IF YOU ARE STUCK...
+        if (!stuckForTooooLong || !canMove) //IF YOU ARE NOT STUCK WHILE TRYING TO MOVE...
         {
             //RESET TIMER...
             tooooLongTimer = 10;
@@ -516,7 +516,7 @@ public partial class Enemy_AI : MonoBehaviour
                     if(var.GetComponent<Player_Offline_Health>().isDead)
                     {
                         nearbyEnemy = null;
-                        myMood = typeOfMoods.patroling;break;
+                        if (myMood != typeOfMoods.dead) myMood = typeOfMoods.patroling; break;
                     }
                     else if(!var.GetComponent<Player_Offline_Health>().isDead)
                     {
@@ -529,7 +529,7 @@ public partial class Enemy_AI : MonoBehaviour
                     if (var.GetComponent<Enemy_Health>().health == 0)
                     {
                         nearbyEnemy = null;
-                        myMood = typeOfMoods.patroling;break;
+                        if (myMood != typeOfMoods.dead) myMood = typeOfMoods.patroling; break;
                     }
                     else if (var.GetComponent<Enemy_Health>().health != 0)
                     {
@@ -570,11 +570,11 @@ public partial class Enemy_AI : MonoBehaviour
                             if (target.GetComponent<Player_Offline_Health>().isDead)
                             {
                                 detectedEnemy = null;
-                                myMood = typeOfMoods.alert;break;
+                                if (myMood != typeOfMoods.dead) myMood = typeOfMoods.alert; break;
                             }
                             else if (!target.GetComponent<Player_Offline_Health>().isDead)
                             {
-                                detectedEnemy = target.transform;
+                                detectedEnemy = target.transform;break;
                             }
                         }
                         else if (target.name != "Player_Offline")
@@ -582,11 +582,11 @@ public partial class Enemy_AI : MonoBehaviour
                             if (target.GetComponent<Enemy_Health>().health == 0)
                             {
                                 detectedEnemy = null;
-                                myMood = typeOfMoods.alert;break;
+                                if (myMood != typeOfMoods.dead) myMood = typeOfMoods.alert; break;
                             }
                             else if (target.GetComponent<Enemy_Health>().health != 0)
                             {                               
-                                detectedEnemy = target.transform;
+                                detectedEnemy = target.transform;break;
                             }
                         }
 
@@ -616,7 +616,7 @@ public partial class Enemy_AI : MonoBehaviour
                         if (var.GetComponent<Player_Offline_Health>().isDead)
                         {
                             detectedEnemy = null;
-                            myMood = typeOfMoods.alert;break;
+                            if (myMood != typeOfMoods.dead) myMood = typeOfMoods.alert; break;
                         }
                         else if (!var.GetComponent<Player_Offline_Health>().isDead)
                         {
@@ -628,7 +628,7 @@ public partial class Enemy_AI : MonoBehaviour
                         if (var.GetComponent<Enemy_Health>().health == 0)
                         {
                             detectedEnemy = null;
-                            myMood = typeOfMoods.alert;break;
+                            if (myMood != typeOfMoods.dead) myMood = typeOfMoods.alert; break;
                         }
                         else if (var.GetComponent<Enemy_Health>().health != 0)
                         {
@@ -894,11 +894,10 @@ public partial class Enemy_AI : MonoBehaviour
         }
     }
 
-    public DetectPowers dp;Rigidbody myRB;
+    public DetectPowers dp;Rigidbody myRB;int leftOrRight = 1;
     public bool againstAll;
     void TryDodgeSuperPowers()
     {
-        int leftOrRight = 1;
         if (dp.superPComing)
         {
             myRB.MovePosition(transform.position + transform.right * GetComponent<Enemy_Movement>().speed * Time.deltaTime * leftOrRight);
@@ -928,6 +927,7 @@ public partial class Enemy_AI : MonoBehaviour
         Debug.DrawRay(obstacleDetectionG.origin, obstacleDetectionG.direction * 4, Color.blue);
         Debug.DrawRay(obstacleDetectionH.origin, obstacleDetectionH.direction * 4, Color.green);
 
+        objectnearFoot = null; objectNearHead = null;
         RaycastHit hitG;
         if (Physics.Raycast(obstacleDetectionG, out hitG,4))
         {

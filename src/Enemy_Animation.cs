@@ -21,7 +21,7 @@ public class Enemy_Animation : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        if (anime == null)
+        if (anime != transform.Find("Models").GetComponent<Enemy_Model>().curAnim)
         {
             anime = transform.Find("Models").GetComponent<Enemy_Model>().curAnim;
         }

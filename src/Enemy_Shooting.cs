@@ -265,7 +265,7 @@ public class Enemy_Shooting : MonoBehaviour
                 curPowerUps--;
                 GameObject powerEm = Object.Instantiate(eMod.selectedPower, superPowerPos.position, superPowerPos.rotation) as GameObject;
                 powerEm.GetComponent<superPowerScript>().player = gameObject;
-                powerEm.GetComponent<Rigidbody>().velocity = transform.forward * 2500 * Time.deltaTime;
+                powerEm.GetComponent<Rigidbody>().velocity = transform.forward * 50;
             }
         }
 

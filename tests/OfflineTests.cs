@@ -98,6 +98,8 @@ public class OfflineTests
             bots.Select(b => (b.name, b.tag, b.transform.GetChild(0).GetComponent<Renderer>().material.color)));
         Assert.Equal(new[] { (Enemy_AI.typesOfDifficuties.hard, 3), (Enemy_AI.typesOfDifficuties.hard, 3) },
             bots.Select(b => (b.GetComponent<Enemy_AI>().myDifficulty, b.transform.Find("Models").GetComponent<Enemy_Model>().curIndex)));
+        EngineHost.Frames(2);
+        Assert.Equal("Idle", bots[1].transform.Find("Models/WonderGirl/Body").GetComponent<Animator>().playing);
         Assert.Equal(new[] { "Ace", "Bot: WonderGirl", "Bot: WonderGirl" }, new[] { Row(0), Row(1), Row(2) });
         Assert.False(Object.FindObjectOfType<Offline_Mod_Manager>().allScores[3].activeSelf);
         Assert.Single(Object.FindObjectsOfType<Offline_Manager>());
@@ -248,7 +250,19 @@ public class OfflineTests
         Assert.False(Player.GetComponent<Player_Offline_Death>().Gun.activeSelf);
         EngineHost.Step();
         Assert.Equal(("1", "1"), (Row(0, 1), Row(1, 0)));
-        EngineHost.Seconds(3.8f);
+        // The power the player threw as it fell gets the bot: dead by its dead foe, it stays dead
+        // (it does not jump the crate ahead with its jetpack fuel).
+        Enemy_Health eh = bot.GetComponent<Enemy_Health>();
+        eh.lastShooter = Player;
+        eh.SuperKill();
+        EngineHost.Step();
+        bot.GetComponent<Enemy_Ability>().ApplyAbility("Jetpack");
+        GameObject crate = new GameObject("Crate", typeof(BoxCollider));
+        crate.GetComponent<BoxCollider>().size = new Vector3(1, 2, 1);
+        crate.transform.position = bot.transform.position + bot.transform.forward * 3;
+        EngineHost.Seconds(1);
+        Assert.Equal(("Death", 30f), (bot.GetComponent<Enemy_Animation>().anime.playing, bot.GetComponent<Enemy_Ability>().jetpackFuel));
+        EngineHost.Seconds(2.78f);
         Assert.True(ph.isDead);
         Assert.True(Until(() => !ph.isDead, 0.3f));
         Assert.Equal((100, false), (ph.currentHealth, Player.GetComponent<Rigidbody>().isKinematic));
@@ -359,13 +373,16 @@ public class OfflineTests
         Assert.Equal((1, 9), (Object.FindObjectsOfType<superPowerScript>().Length, Player.GetComponent<Player_Offline_Shooting>().curPowerUps));
         Assert.True(Until(() => bot.GetComponent<DetectPowers>().superPComing, 1));
         EngineHost.Seconds(1);
-        Assert.True(bot.transform.position.x > GameObject.Find("SP3").transform.position.x + 1);
+        Assert.True(Mathf.Abs(bot.transform.position.x - GameObject.Find("SP3").transform.position.x) > 1);
         Assert.Equal(100, bot.GetComponent<Enemy_Health>().health);
 
         bot.GetComponent<Enemy_Shooting>().chanceToThrowPower = 1000;   // out of 1000: it throws whenever it may
+        Time.captureFramerate = 30;   // a slower device: the bot's power flies as fast
         Input.Press(KeyCode.W);
         Until(() => Player.transform.position.z > 8, 1.5f);
         Input.Release(KeyCode.W);
+        Assert.True(Until(() => Object.FindObjectsOfType<superPowerScript>().Any(s => s.player == bot), 3));
+        Assert.Equal(50, Object.FindObjectsOfType<superPowerScript>().First(s => s.player == bot).GetComponent<Rigidbody>().velocity.magnitude, 3);
         Assert.True(Until(() => Player.GetComponent<Player_Offline_Health>().isDead, 3));
         Assert.InRange(bot.GetComponent<Enemy_Shooting>().curPowerUps, 0, 9);
         Assert.Equal("Bot: BatGuy Killed you.", Text("Notification_Text"));
@@ -373,7 +390,7 @@ public class OfflineTests
     }
 
     [Fact]
-    public void BotsIdleThenPatrolAndCollectPickUpsNearThem()
+    public void BotsIdleThenPatrolCollectPickUpsNearThemJumpCratesOnceAndGoBackWhenStuck()
     {
         Setup();
         AddBot(3);
@@ -385,10 +402,45 @@ public class OfflineTests
         Assert.False(idler.canMove);
         Assert.True(Until(() => collector.GetComponentInChildren<Enemy_Weapons>().currentGunStats.name == "Havoc", 3));
         Assert.False(Of<BoxCollider>("PickUp_Havoc").enabled);
+        // With jetpack fuel it jumps a crate ahead once; the crate gone, it stays on the ground.
+        idler.GetComponent<Enemy_Ability>().ApplyAbility("Jetpack");
+        GameObject crate = new GameObject("Crate", typeof(BoxCollider));
+        crate.GetComponent<BoxCollider>().size = new Vector3(1, 2, 1);
+        crate.transform.position = idler.transform.position + idler.transform.forward * 3;
+        Assert.True(Until(() => idler.transform.position.y > 1.5f, 0.5f));
+        crate.transform.position = new Vector3(50, 1, -50);
+        Assert.True(Until(() => idler.transform.position.y < 1.01f, 5));
+        EngineHost.Seconds(1);
+        Assert.Equal(1, idler.transform.position.y, 2);
         Assert.True(Until(() => idler.canMove, 15));
         Vector3 at = idler.transform.position;
         EngineHost.Seconds(0.5f);
         Assert.NotEqual(at, idler.transform.position);
+
+        // Held in place (a wall it walks into) by a pick-up far from any foe, it goes back to its start.
+        idler.gameObject.SetActive(false);
+        Player.transform.position = new Vector3(0, 1, -60);
+        collector.GetComponent<Enemy_Movement>().enabled = false;
+        collector.transform.position = new Vector3(-6, 1, 8);
+        Assert.True(Until(() => collector.transform.position == GameObject.Find("SP6").transform.position, 16));
+        Assert.Empty(EngineHost.exceptions);
+    }
+
+    // A foe in sight is attacked though a later foe in range is behind cover.
+    [Fact]
+    public void ABotAttacksAFoeInSightThoughAnotherIsBehindCover()
+    {
+        Setup();
+        AddBot(0);
+        AddBot(3);
+        Scenes.OfflineMatch(0);
+        EngineHost.Step();
+        Enemy_AI ai = Bots[1].GetComponent<Enemy_AI>();
+        Vector3 at = ai.transform.position;
+        Player.transform.position = at + new Vector3(10, 0, 20);
+        Bots[0].transform.position = at + new Vector3(-10, 0, 20);
+        new GameObject("Crate", typeof(BoxCollider)).transform.position = at + new Vector3(-5, 0, 10);
+        Assert.True(Until(() => ai.canShoot, 0.5f));
         Assert.Empty(EngineHost.exceptions);
     }
 

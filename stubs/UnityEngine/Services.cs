@@ -9,8 +9,10 @@ namespace UnityEngine
     {
         public static float time { get; private set; }
         public static float deltaTime { get; private set; }
-        internal static void Advance(float frame) { deltaTime = frame; time += frame; }
-        internal static void Reset() { time = deltaTime = 0; }
+        /// <summary>Frames a second of game time when above 0, whatever the host's frame time.</summary>
+        public static int captureFramerate;
+        internal static void Advance(float frame) { deltaTime = captureFramerate > 0 ? 1f / captureFramerate : frame; time += deltaTime; }
+        internal static void Reset() { time = deltaTime = 0; captureFramerate = 0; }
     }
 
     public enum KeyCode
