@@ -75,7 +75,7 @@ public static partial class Scenes
         MarketHook(m.marketObj, m.marketUI);
     }
 
-    /// <summary>The market (issue 4, Scenes.Market.cs) fills the market view and its UI here.</summary>
+    /// <summary>The market (Scenes.Market.cs) fills the market view and its UI here.</summary>
     static partial void MarketHook(GameObject marketView, GameObject marketUI);
 
     [Scene("Coin_Store")]

@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Job 4: the market view of Start_Main (marketManager, Rotate).
+// The market view of Start_Main (marketManager, Rotate).
 public class MarketTests
 {
     static marketManager OpenMarket(int coins, params (string key, int value)[] saved)

@@ -1,4 +1,4 @@
-// Jobs 1, 2, 3, 11, 12, 13 and 14: the main menu (Start_Main as the example builds it), sharing,
+// The main menu (Start_Main as the example builds it), sharing,
 // the house ad, the scroller and the preview animation, and the rules they rest on.
 using System.Linq;
 using UnityEngine;

@@ -8,7 +8,7 @@ using UnityStandardAssets.ImageEffects;
 using Xunit;
 using Object = UnityEngine.Object;
 
-// Jobs 6 and 7: the offline setup (Offline_Manager, Database) and the offline match
+// The offline setup (Offline_Manager, Database) and the offline match
 // (Offline_Mod_Manager, Player_Offline_*, Enemy_*, Achievement_Manager, pick-ups, super powers).
 public class OfflineTests
 {

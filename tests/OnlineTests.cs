@@ -1,4 +1,4 @@
-// Jobs 9 and 10: the online lobby and match through Start_Main, Selection and Online_Scene as the
+// The online lobby and match through Start_Main, Selection and Online_Scene as the
 // example builds them. This process is the host (or a joining client); the other player is spawned
 // as the stand-in spawns a remote connection's, and what its own client would send is sent by
 // calling that command on its copy.

@@ -5,7 +5,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-// Job 5: character selection (currentModel, lockedManager, Unity_Ad_Play_Selection, Database).
+// Character selection (currentModel, lockedManager, Unity_Ad_Play_Selection, Database).
 public class SelectionTests
 {
     static currentModel Open(string scene, params string[] unlocked)

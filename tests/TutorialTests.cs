@@ -5,7 +5,7 @@ using UnityEngine.UI;
 using UnityStandardAssets.CrossPlatformInput;
 using Xunit;
 
-// Job 8: the tutorial in Tut (tutorial_manager, tutorialEnemy) and the how-to-play pictures (Tutorial_Manager_New).
+// The tutorial in Tut (tutorial_manager, tutorialEnemy) and the how-to-play pictures (Tutorial_Manager_New).
 public class TutorialTests
 {
     static tutorial_manager OpenTut()
