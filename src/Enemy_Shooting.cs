@@ -263,7 +263,7 @@ public class Enemy_Shooting : MonoBehaviour
             if (curPowerUps >= 0)
             {
                 curPowerUps--;
-                GameObject powerEm = Object.Instantiate(eMod.selectedPower, superPowerPos.position, superPowerPos.rotation) as GameObject;
+                GameObject powerEm = Instantiate(eMod.selectedPower, superPowerPos.position, superPowerPos.rotation);
                 powerEm.GetComponent<superPowerScript>().player = gameObject;
                 powerEm.GetComponent<Rigidbody>().velocity = transform.forward * 50;
             }

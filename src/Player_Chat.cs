@@ -40,7 +40,7 @@ public class Player_Chat : NetworkBehaviour
 	[Command]
 	void CmdSayMessageYay()
 	{
-		GameObject yayMessage = (GameObject)Instantiate (yayPrefab,
+		GameObject yayMessage = Instantiate (yayPrefab,
 			transform.position, Quaternion.identity);
 
 		GetComponent<Player_World_Notification> ().GiveNotification (transform.name + " SAID !");
@@ -51,7 +51,7 @@ public class Player_Chat : NetworkBehaviour
 	[Command]
 	void CmdSayMessageIAB()
 	{
-		GameObject iabMessage = (GameObject)Instantiate (iabPrefab,
+		GameObject iabMessage = Instantiate (iabPrefab,
 			transform.position, Quaternion.identity);
 
 		GetComponent<Player_World_Notification> ().GiveNotification (transform.name + " SAID !");
@@ -62,7 +62,7 @@ public class Player_Chat : NetworkBehaviour
 	[Command]
 	void CmdSayMessageComeOn()
 	{
-		GameObject coMessage = (GameObject)Instantiate (coPrefab,
+		GameObject coMessage = Instantiate (coPrefab,
 			transform.position, Quaternion.identity);
 
 		GetComponent<Player_World_Notification> ().GiveNotification (transform.name + " SAID !");
@@ -73,7 +73,7 @@ public class Player_Chat : NetworkBehaviour
 	[Command]
 	void CmdSayMessageNOCKM()
 	{
-		GameObject nockmMessage = (GameObject)Instantiate (nockmPrefab,
+		GameObject nockmMessage = Instantiate (nockmPrefab,
 			transform.position, Quaternion.identity);
 
 		GetComponent<Player_World_Notification> ().GiveNotification (transform.name + " SAID !");
@@ -84,7 +84,7 @@ public class Player_Chat : NetworkBehaviour
 	[Command]
 	void CmdSayMessageKE()
 	{
-		GameObject keMessage = (GameObject)Instantiate (kePrefab,
+		GameObject keMessage = Instantiate (kePrefab,
 			transform.position, Quaternion.identity);
 
 		GetComponent<Player_World_Notification> ().GiveNotification (transform.name + " SAID !");
@@ -95,7 +95,7 @@ public class Player_Chat : NetworkBehaviour
 	[Command]
 	void CmdSayMessageLaugh()
 	{
-		GameObject laughMessage = (GameObject)Instantiate (laughPrefab,
+		GameObject laughMessage = Instantiate (laughPrefab,
 			transform.position, Quaternion.identity);
 
 		GetComponent<Player_World_Notification> ().GiveNotification (transform.name + " SAID !");
@@ -106,7 +106,7 @@ public class Player_Chat : NetworkBehaviour
 	[Command]
 	void CmdSayMessageED()
 	{
-		GameObject edMessage = (GameObject)Instantiate (edPrefab,
+		GameObject edMessage = Instantiate (edPrefab,
 			transform.position, Quaternion.identity);
 
 		GetComponent<Player_World_Notification> ().GiveNotification (transform.name + " SAID !");
@@ -117,7 +117,7 @@ public class Player_Chat : NetworkBehaviour
 	[Command]
 	void CmdSayMessageBSL()
 	{
-		GameObject bsllMessage = (GameObject)Instantiate (bsllPrefab,
+		GameObject bsllMessage = Instantiate (bsllPrefab,
 			transform.position, Quaternion.identity);
 
 		GetComponent<Player_World_Notification> ().GiveNotification (transform.name + " SAID !");
@@ -128,7 +128,7 @@ public class Player_Chat : NetworkBehaviour
 	[Command]
 	void CmdSayMessageGM()
 	{
-		GameObject gmMessage = (GameObject)Instantiate (gmPrefab,
+		GameObject gmMessage = Instantiate (gmPrefab,
 			transform.position, Quaternion.identity);
 
 		GetComponent<Player_World_Notification> ().GiveNotification (transform.name + " SAID !");
@@ -139,7 +139,7 @@ public class Player_Chat : NetworkBehaviour
 	[Command]
 	void CmdSayMessageHaveli()
 	{
-		GameObject haveliMessage = (GameObject)Instantiate (haveliPrefab,
+		GameObject haveliMessage = Instantiate (haveliPrefab,
 			transform.position, Quaternion.identity);
 
 		GetComponent<Player_World_Notification> ().GiveNotification (transform.name + " SAID !");
@@ -150,7 +150,7 @@ public class Player_Chat : NetworkBehaviour
 	[Command]
 	void CmdSayMessageCry()
 	{
-		GameObject cryMessage = (GameObject)Instantiate (cryPrefab,
+		GameObject cryMessage = Instantiate (cryPrefab,
 			transform.position, Quaternion.identity);
 
 		GetComponent<Player_World_Notification> ().GiveNotification (transform.name + " SAID !");
@@ -161,7 +161,7 @@ public class Player_Chat : NetworkBehaviour
 	[Command]
 	void CmdSayMessageNoo()
 	{
-		GameObject nooMessage = (GameObject)Instantiate (nooPrefab,
+		GameObject nooMessage = Instantiate (nooPrefab,
 			transform.position, Quaternion.identity);
 
 		GetComponent<Player_World_Notification> ().GiveNotification (transform.name + " SAID !");

@@ -157,7 +157,7 @@ public class weapon_Switchin : MonoBehaviour {
 		}
 		guns [0].GetComponent<GunScript> ().isSelectable = true;
 		ListGuns();
-		ChangeWeapon ((short)0);
+		ChangeWeapon (0);
 	}
 
 	/// <summary>
