@@ -16,7 +16,7 @@ public class Achievement_Manager : MonoBehaviour
     /// <summary>
     /// Seconds left before the achievement text is cleared; zero means nothing is shown.
     /// </summary>
-    private float temp;
+    private float achievementTimeLeft;
     public float coolDownT = 2f;
     public enum killStates { singleKill, doubleKill, tripleKill};
     public killStates status;
@@ -46,13 +46,13 @@ public class Achievement_Manager : MonoBehaviour
         }
        
 
-        if (temp > 0f)       //so the achievement text stays on the screen as long as the cooldown
-            temp -= Time.deltaTime;
+        if (achievementTimeLeft > 0f)       //so the achievement text stays on the screen as long as the cooldown
+            achievementTimeLeft -= Time.deltaTime;
 
         // Clamping lets the exact zero test below succeed after overshooting.
-        if (temp <= 0f) temp = 0f;
+        if (achievementTimeLeft <= 0f) achievementTimeLeft = 0f;
 
-        if(temp == 0f)      //because the achievement only happens onces, the whole time it will keep resetted after the cooldown until the 'GiveAchievement' func gets called again
+        if(achievementTimeLeft == 0f)      //because the achievement only happens onces, the whole time it will keep resetted after the cooldown until the 'GiveAchievement' func gets called again
         {
             achievementT.text = string.Empty;       //and that way its the only time that the achievement gets shown
         }
@@ -84,7 +84,7 @@ public class Achievement_Manager : MonoBehaviour
     public void GiveAchievement(string s)
     {
         // A new call while text is showing replaces it and restarts the full cooldown.
-        temp = coolDownT;
+        achievementTimeLeft = coolDownT;
         achievementT.text = s;
     }
 

@@ -698,8 +698,8 @@ public partial class Enemy_AI : MonoBehaviour
         if (tooLongTimer == 0)
         {
             finalPos = transform.position;
-            float f = Vector3.Distance(initPos, finalPos);
-            if (f <=tooLongThreshold)
+            float distanceMoved = Vector3.Distance(initPos, finalPos);
+            if (distanceMoved <=tooLongThreshold)
             {
                 stuckForLong = true;stuckForTooooLong = true;
             }
@@ -803,11 +803,11 @@ public partial class Enemy_AI : MonoBehaviour
 
     IEnumerator RespawnMe()
     {
-        GameObject g = GetComponent<Enemy_Health>().lastShooter;       
+        GameObject killer = GetComponent<Enemy_Health>().lastShooter;       
 
-        if (g.name == "Player_Offline")
+        if (killer.name == "Player_Offline")
         {
-            g.GetComponent<Player_Offline_Score>().noOfKills += 1;
+            killer.GetComponent<Player_Offline_Score>().noOfKills += 1;
 
 
             if (am.status == Achievement_Manager.killStates.singleKill)
@@ -819,33 +819,33 @@ public partial class Enemy_AI : MonoBehaviour
             {
                 am.ChangeStateTo(Achievement_Manager.killStates.tripleKill);
                 am.GiveAchievement("DOUBLE KILL");
-                g.GetComponent<Player_Offline_Score>().coinsEarned += 20;
+                killer.GetComponent<Player_Offline_Score>().coinsEarned += 20;
             }
             else if (am.status == Achievement_Manager.killStates.tripleKill)
             {
                 am.ChangeStateTo(Achievement_Manager.killStates.singleKill);
                 am.GiveAchievement("TRIPLE KILL");
-                g.GetComponent<Player_Offline_Score>().coinsEarned += 30;
+                killer.GetComponent<Player_Offline_Score>().coinsEarned += 30;
             }
 
             if(am.noOneHasKilled)
             {
                 am.GiveAchievement("FIRST BLOOD");
-                g.GetComponent<Player_Offline_Score>().coinsEarned += 10;
+                killer.GetComponent<Player_Offline_Score>().coinsEarned += 10;
                 am.noOneHasKilled = false;
             }
 
             if(myDifficulty == typesOfDifficuties.easy)
             {
-                g.GetComponent<Player_Offline_Score>().coinsEarned += 1;
+                killer.GetComponent<Player_Offline_Score>().coinsEarned += 1;
             }
             if(myDifficulty == typesOfDifficuties.med)
             {
-                g.GetComponent<Player_Offline_Score>().coinsEarned += 4;
+                killer.GetComponent<Player_Offline_Score>().coinsEarned += 4;
             }
             if(myDifficulty == typesOfDifficuties.hard)
             {
-                g.GetComponent<Player_Offline_Score>().coinsEarned += 10;
+                killer.GetComponent<Player_Offline_Score>().coinsEarned += 10;
             }
 
 
@@ -854,7 +854,7 @@ public partial class Enemy_AI : MonoBehaviour
         }
         else
         {
-            g.GetComponent<Enemy_Score>().noOfKills += 1;
+            killer.GetComponent<Enemy_Score>().noOfKills += 1;
 
             am.noOneHasKilled = false;
 

@@ -16,8 +16,8 @@ public class Enemy_Shooting : MonoBehaviour
     int maxDam;
     string myEnemyTag = string.Empty;
 
-    ParticleSystem.EmissionModule em;
-    ParticleSystem.EmissionModule em2;
+    ParticleSystem.EmissionModule fireEmission;
+    ParticleSystem.EmissionModule trailEmission;
 
     public AudioSource aSo;
 
@@ -238,11 +238,11 @@ public class Enemy_Shooting : MonoBehaviour
 
     IEnumerator ShootFlash(float f)
     {
-        em.enabled = true;
-        em2.enabled = true;
+        fireEmission.enabled = true;
+        trailEmission.enabled = true;
         yield return new WaitForSeconds(f);
-        em.enabled = false;
-        em2.enabled = false;
+        fireEmission.enabled = false;
+        trailEmission.enabled = false;
     }
 
     void ThrowPower()
@@ -285,10 +285,10 @@ public class Enemy_Shooting : MonoBehaviour
         maxDam = currentWeapon.maxDamage;
         aSo = currentWeapon.GetComponent<AudioSource>();
 
-        em = currentWeapon.fireParticles.emission;
-        em.enabled = false;
-        em2 = currentWeapon.bulletTrail.emission;
-        em2.enabled = false;
+        fireEmission = currentWeapon.fireParticles.emission;
+        fireEmission.enabled = false;
+        trailEmission = currentWeapon.bulletTrail.emission;
+        trailEmission.enabled = false;
         coolDown = currentWeapon.coolDownTime;
     }
 

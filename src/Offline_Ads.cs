@@ -3,7 +3,7 @@ using UnityEngine;
 public class Offline_Ads : MonoBehaviour
 {
 
-    bool go;
+    bool slideIn;
 
     public Vector2 fromPos;
 
@@ -14,7 +14,7 @@ public class Offline_Ads : MonoBehaviour
     [Range(0, 100)]
     public int chances = 10;
 
-    float f = 0.0f;
+    float slideProgress = 0.0f;
 
     public string openURL;
 
@@ -39,19 +39,19 @@ public class Offline_Ads : MonoBehaviour
         if (randomChance <= chances && openedOnce == false)
         {
             gameObject.SetActive(true);
-            go = true;
+            slideIn = true;
         }
 	}
 	
 	// Update is called once per frame
 	void Update () 
     {
-        if(go)
+        if(slideIn)
         {
             if(transform.position.x != toPos.x)
             {
-                f += transitionSpeed * Time.deltaTime;
-                transform.localPosition = Vector3.Lerp(fromPos, toPos, f);
+                slideProgress += transitionSpeed * Time.deltaTime;
+                transform.localPosition = Vector3.Lerp(fromPos, toPos, slideProgress);
             }
         }
 	}

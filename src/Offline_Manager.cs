@@ -382,14 +382,14 @@ public class Offline_Manager : MonoBehaviour
 
     void CalculateBots()
     {
-        int temp = 0;
+        int count = 0;
 
         foreach(var use in taken)
         {
             if (use)
-                temp++;
+                count++;
         }
-        noOfBots = temp;
+        noOfBots = count;
     }
 
     void ShowConfirmation(string msg)

@@ -19,8 +19,8 @@ public class Offline_Mod_Manager : MonoBehaviour
     public int noOfBots;
     private void Start()
     {
-        int choice2 = Random.Range(0, 4);
-        if (choice2 == 0)
+        int choice = Random.Range(0, 4);
+        if (choice == 0)
         {
             adMobManager.myAdmobInstance.ShowInterAd();
         }
@@ -305,7 +305,6 @@ public class Offline_Mod_Manager : MonoBehaviour
     string RandomizeBotName()
     {
         string[] botNames = new string[] { "Astro", "Brock", "StarBoy", "Roaster", "King", "Killer", "Croc", "Shade", "Doom", "Luffy", "Usopp", "Zoro", "Bandit", "Grave", "Shooter", "Butlar", "Major", "Walker", "Trojan", "Twister", "Cyclone", "RifleBoy", "BigHero", "KillSwitch", "Pulse", "Slayer", "Hammer", "Divine", "Thunder", "Fallen", "Mighty", "Dragon", "Fragger", "Crack", "Ninja", "Ghost", "Beast", "Razor", "MidNight", "Burn", "Skull", "Knight", "Werewolf", "Sabre", "DarkSabre", "Claw", "Crazy", "Golden", "Stone", "Shark", "Wolf", "Pride", "Stealth", "IronFist", "Avenger", "Blizzard", "Tornado", "Dynamic", "Wonder", "Kick-Ass", "Bad-Ass", "Dagger", "Assassin", "Meteor", "Comet", "Coffin-Maker", "Steel-Eye", "Eagle", "Hawk", "Smith", "Bond", "Fried Banana", "Atomic Pea", "TiCTiC", "Bacon_Killer", "Psycho", "Pzycho", "Prime", "Octopus Prime", "ThugLife", "Thug", "BuzzKill", "Dead Pitt", "Surfer", "Jaguar", "Killer Ray", "Steel Imp", "Bad Ninja", "The Brutal", "Big Child", "Black Mamba", "Crazy Panda", "MaD PanDa", "Free Candy", "ZEUS", "The Man", "Carnage", "Fire Fist", "Uchiha", "Rebel", "Savage", "Sausage", "Jogger", "Kill_Machine", "Way2Cool", "Way2Mean", "Officer", "Commander", "One Punch Man", "KIA", "MaChine", "Grave Yard", "Vision", "Troller", "KaBoom", "Madness", "Pro", "OMG", "Ace of Spades", "Soldier", "Digital", "NooB", "Afro Boy", "Charger", "Viper", "Dead Bull", "Bullet Bender", "Ultima" };
-        int num = Random.Range(0, botNames.Length);
-        return botNames[num];
+        return botNames[Random.Range(0, botNames.Length)];
     }
 }

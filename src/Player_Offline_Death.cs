@@ -49,8 +49,8 @@ public class Player_Offline_Death : MonoBehaviour
         Continue.gameObject.SetActive(false);
         Gun.SetActive(false);
 
-        int choice2 = Random.Range(0, 4);
-        if (choice2 == 0)
+        int choice = Random.Range(0, 4);
+        if (choice == 0)
         {
             adMobManager.myAdmobInstance.ShowInterAd();
         }

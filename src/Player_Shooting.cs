@@ -26,8 +26,8 @@ public class Player_Shooting : NetworkBehaviour {
 	float range;
 
 	public AudioSource aSo;
-	ParticleSystem.EmissionModule em;
-	ParticleSystem.EmissionModule em2;
+	ParticleSystem.EmissionModule fireEmission;
+	ParticleSystem.EmissionModule trailEmission;
 
 	public float zoomSpeed = 10f;
 	float coolDown = 0f;
@@ -115,10 +115,10 @@ public class Player_Shooting : NetworkBehaviour {
 		currentWep = wep.currentGunStats;
 		range = currentWep.range;
 		aSo = currentWep.GetComponent<AudioSource> ();
-		em = currentWep.fireParticles.emission;
-		em.enabled = false;
-		em2 = currentWep.bulletTrail.emission;
-		em2.enabled = false;
+		fireEmission = currentWep.fireParticles.emission;
+		fireEmission.enabled = false;
+		trailEmission = currentWep.bulletTrail.emission;
+		trailEmission.enabled = false;
 		coolDown = currentWep.coolDownTime;
 	}
 
@@ -143,11 +143,11 @@ public class Player_Shooting : NetworkBehaviour {
 	}
 
 	IEnumerator ShootFlash (float f) {
-		em.enabled = true;
-		em2.enabled = true;
+		fireEmission.enabled = true;
+		trailEmission.enabled = true;
 		yield return new WaitForSeconds (f);
-		em.enabled = false;
-		em2.enabled = false;
+		fireEmission.enabled = false;
+		trailEmission.enabled = false;
 	}
 
 	public void ZoomIn () {

@@ -7,17 +7,16 @@ using UnityEngine;
 using UnityEngine.Networking;
 public class Player_death_Status : NetworkBehaviour {
 	[SyncVar]public bool isDead = false;
-	bool temp = false;
+	bool lastSentIsDead = false;
 	
 	// Update is called once per frame
 	void Update () {
 		if (isLocalPlayer) {
 			NetworkisDead = GetComponent<Player_Health> ().isDead;
-			// temp holds the value last sent, so the command goes out once per change rather than
-			// every frame.
-			if (temp != isDead) {
+			// The command goes out once per change rather than every frame.
+			if (lastSentIsDead != isDead) {
 				TransmitDeathStatus ();
-				temp = isDead;
+				lastSentIsDead = isDead;
 			}
 		} 
 		UpdateDeath ();

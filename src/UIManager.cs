@@ -133,8 +133,8 @@ public class UIManager : MonoBehaviour {
 
 	public void Respawn()
 	{
-		int num = Random.Range (0, 4);
-		if (num == 0) {
+		int choice = Random.Range (0, 4);
+		if (choice == 0) {
 			adMobManager.myAdmobInstance.ShowInterAd ();
 		}
 		localPlayer.GetComponent<Player_Death> ().EnablePlayer ();

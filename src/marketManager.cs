@@ -176,8 +176,8 @@ public partial class marketManager : MonoBehaviour
     void Update()
     {
         Debug.DrawRay(purchaseSingleObj.position, purchaseSingleObj.right * 20, Color.blue);  
-        Vector3 tv3 = new Vector3(mainCam.transform.position.x, mainCam.transform.position.y + yOffset,mainCam.transform.position.z);
-        FromCam = new Ray(tv3, Camera.main.transform.forward);
+        Vector3 rayOrigin = new Vector3(mainCam.transform.position.x, mainCam.transform.position.y + yOffset,mainCam.transform.position.z);
+        FromCam = new Ray(rayOrigin, Camera.main.transform.forward);
 		Debug.DrawRay(FromCam.origin, FromCam.direction * 100.0f, Color.red);
 
 		RaycastHit hit;
