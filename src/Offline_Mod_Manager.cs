@@ -44,7 +44,7 @@ public class Offline_Mod_Manager : MonoBehaviour
         {
             if (!startInFake)
             {
-                for (int i = 0; i < 7; i++)
+                for (int i = 0; i < om.taken.Length; i++)
                 {
                     if (om.taken[i])
                     {
