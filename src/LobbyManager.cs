@@ -266,10 +266,7 @@ public class LobbyManager : NetworkBehaviour {
 
 
 
-    void UNetVersion()
-    {
-
-    }//SyncerS below-----
+    //SyncerS below-----
     public int NetworknumberReady
     {
         get
