@@ -9,21 +9,22 @@ public class Enemy_Animation : MonoBehaviour
 
     [SerializeField] bool isFiring;[SerializeField] bool isDead;[SerializeField] bool isJumping;public bool isMoving;
     public float jumpAnimationLength;
-    Enemy_Movement em; Enemy_Shooting es;    
+    Enemy_Movement em; Enemy_Shooting es; Enemy_Model model;
 
     // Start is called before the first frame update
     void Start()
     {
         em = GetComponent<Enemy_Movement>();
         es = GetComponent<Enemy_Shooting>();
+        model = transform.Find("Models").GetComponent<Enemy_Model>();
     }
 
     // Update is called once per frame
     void Update()
     {
-        if (anime != transform.Find("Models").GetComponent<Enemy_Model>().curAnim)
+        if (anime != model.curAnim)
         {
-            anime = transform.Find("Models").GetComponent<Enemy_Model>().curAnim;
+            anime = model.curAnim;
         }
 
         isFiring = es.isShooting;
