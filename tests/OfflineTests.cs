@@ -27,6 +27,14 @@ public class OfflineTests
     }
     static void Press(string button) => Of<Button>(button).Press();
     static void Tap(KeyCode k) { Input.Press(k); EngineHost.Step(); Input.Release(k); }
+    // A crate a bot's obstacle rays hit, 3 units ahead of it.
+    static GameObject CrateAhead(GameObject bot)
+    {
+        GameObject crate = new GameObject("Crate", typeof(BoxCollider));
+        crate.GetComponent<BoxCollider>().size = new Vector3(1, 2, 1);
+        crate.transform.position = bot.transform.position + bot.transform.forward * 3;
+        return crate;
+    }
 
     // Steps frames until the condition holds or the time runs out.
     static bool Until(Func<bool> done, float seconds)
@@ -262,9 +270,7 @@ public class OfflineTests
         eh.SuperKill();
         EngineHost.Step();
         bot.GetComponent<Enemy_Ability>().ApplyAbility("Jetpack");
-        GameObject crate = new GameObject("Crate", typeof(BoxCollider));
-        crate.GetComponent<BoxCollider>().size = new Vector3(1, 2, 1);
-        crate.transform.position = bot.transform.position + bot.transform.forward * 3;
+        CrateAhead(bot);
         EngineHost.Seconds(1);
         Assert.Equal(("Death", 30f), (bot.GetComponent<Enemy_Animation>().anime.playing, bot.GetComponent<Enemy_Ability>().jetpackFuel));
         EngineHost.Seconds(2.78f);
@@ -412,9 +418,7 @@ public class OfflineTests
         Assert.False(Of<BoxCollider>("PickUp_Havoc").enabled);
         // With jetpack fuel it jumps a crate ahead once; the crate gone, it stays on the ground.
         idler.GetComponent<Enemy_Ability>().ApplyAbility("Jetpack");
-        GameObject crate = new GameObject("Crate", typeof(BoxCollider));
-        crate.GetComponent<BoxCollider>().size = new Vector3(1, 2, 1);
-        crate.transform.position = idler.transform.position + idler.transform.forward * 3;
+        GameObject crate = CrateAhead(idler.gameObject);
         Assert.True(Until(() => idler.transform.position.y > 1.5f, 0.5f));
         crate.transform.position = new Vector3(50, 1, -50);
         Assert.True(Until(() => idler.transform.position.y < 1.01f, 5));
